@@ -791,11 +791,11 @@ namespace PRParser
                 }
                 Application.DoEvents();
                 num13 = 0;
-                while (frmMain.badIPs.GetValue(num13, 0) != null)
+                while (frmMain.badUsers.GetValue(num13, 0) != null)
                 {
                     num13++;
                 }
-                for (num2 = 0; num2 < (num13 - 1); num2++)
+                for (num2 = 0; num2 < num13; num2++)
                 {
                     Application.DoEvents();
                     str = frmMain.badUsers.GetValue(num2, 0).ToString();

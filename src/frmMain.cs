@@ -3691,12 +3691,10 @@ namespace PRParser
 				myTimer4.Enabled = true;
 
 				string justFileName;
-				// This scans backwards to the last '\\' to take the bare file name. The loop
-				// condition only tests for a NUL character and never checks for i reaching 0, so a
-				// path with no backslash makes the index go below zero and throw, and the catch
-				// ends the statistics.
+				// This scans backwards to the last '\\' to take the bare file name. A path with no
+				// backslash ends the scan at -1 and keeps the whole path.
 				int i = portFile.Length - 1;
-				while(portFile[i] != 0x0)
+				while(i >= 0 && portFile[i] != 0x0)
 				{
 					if(portFile[i] == '\\')	// Find the last \
 					{						// Should be last \ in 

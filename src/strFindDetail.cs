@@ -1,0 +1,10 @@
+namespace PRParser
+{
+	/// <summary>
+	/// Created by frmDetails' Find menu handler with the details window as its parent.
+	/// </summary>
+	public class strFindDetail
+	{
+		public frmDetails parentForm;
+	}
+}
