@@ -42,16 +42,24 @@ namespace PRParser.Tests
 					continue;
 				ProcessStartInfo info = new ProcessStartInfo("mono", "--debug \"" + typeof(Driver).Assembly.Location + "\" --one " + test.Name);
 				info.UseShellExecute = false;
+				// A home of its own, since Mono's file dialog keeps its last folder there
+				string home = Path.Combine(Path.GetTempPath(), "prparser-home-" + Guid.NewGuid().ToString("N"));
+				Directory.CreateDirectory(home);
+				info.EnvironmentVariables["HOME"] = home;
 				Process child = Process.Start(info);
 				bool ok = child.WaitForExit(180000) && child.ExitCode == 0;
 				if (!child.HasExited)
 					child.Kill();
 				Console.WriteLine((ok ? "PASS " : "FAIL ") + test.Name);
+				Directory.Delete(home, true);
 				if (ok) passed++; else failed++;
 			}
 			Console.WriteLine(passed + " passed, " + failed + " failed");
 			return failed == 0 ? 0 : 1;
 		}
+
+		[System.Runtime.InteropServices.DllImport("libc")]
+		static extern void _exit(int code);
 
 		static void SetDefault(string name, string value)
 		{
@@ -97,7 +105,8 @@ namespace PRParser.Tests
 				code = 1;
 			}
 			try { Directory.Delete(WorkDir, true); } catch (IOException) { }
-			Environment.Exit(code);
+			// Ends at once: the forms are left as they are, and no finalizer disposes them
+			_exit(code);
 			return code;
 		}
 
@@ -146,17 +155,30 @@ namespace PRParser.Tests
 			return (T)WaitForm(typeof(T).Name, f => f is T);
 		}
 
+		// A field of the form or of the form it derives from
 		public static T Get<T>(object owner, string field)
 		{
-			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+			for (Type type = owner.GetType(); ; type = type.BaseType)
+			{
+				FieldInfo info = type.GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (info != null)
+					return (T)info.GetValue(owner);
+			}
 		}
 
+		// Clicks a menu item or button as a user would, so it must be enabled
 		public static void Click(object owner, string field)
 		{
 			object item = Get<object>(owner, field);
+			Check(UI(() => item is MenuItem ? ((MenuItem)item).Enabled : ((Button)item).Enabled), field + " is enabled");
 			Post(delegate() {
 				if (item is MenuItem) ((MenuItem)item).PerformClick(); else ((Button)item).PerformClick();
 			});
+		}
+
+		public static void SetText(object owner, string field, string text)
+		{
+			UI(() => Get<Control>(owner, field).Text = text);
 		}
 
 		public static void Raise(Control control, string onEvent, EventArgs e)
@@ -199,6 +221,14 @@ namespace PRParser.Tests
 				Find(dialog, c => c is ComboBox && c.Parent == dialog && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = path;
 				((Button)Find(dialog, c => c is Button && (c.Text == "Open" || c.Text == "Save"))).PerformClick();
 			});
+			WaitUntil("the file dialog to close", () => !dialog.Visible);
+		}
+
+		// Closes the file dialog that is open or opens next with Cancel
+		public static void CancelFile()
+		{
+			Form dialog = WaitForm("a file dialog", f => f.GetType().Name == "DialogForm");
+			UI(() => ((Button)Find(dialog, c => c is Button && c.Text == "Cancel")).PerformClick());
 			WaitUntil("the file dialog to close", () => !dialog.Visible);
 		}
 

@@ -60,5 +60,317 @@ namespace PRParser.Tests
 			Equal("Log covers period between 3/7/2004,9:0:01 and 3/8/2004,14:3:00   Total records: 22", Label("lblFilter"), "label");
 			Check(UI(() => Get<MenuItem>(MainForm, "mnuApplyCriteria").Enabled), "Apply criteria is enabled");
 		}
+
+		public static void ApplyCriteriaMarksRows()
+		{
+			OpenLog();
+			ApplyCriteria();
+			// The netbus.exe entry loaded NTDLL.DLL from another folder than the known module's
+			Equal(-99, UI(() => Data.Rows[19]["BAD"]), "BAD of the netbus.exe entry");
+			Equal(-1, UI(() => Data.Rows[0]["BAD"]), "BAD of an svchost.exe entry");
+			// The interesting address 10.9.9.9 is painted red in the grid
+			System.Drawing.Color cell = UI(delegate() {
+				System.Drawing.Rectangle bounds = Grid.GetCellBounds(19, 7);
+				using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(Grid.Width, Grid.Height))
+				{
+					Grid.DrawToBitmap(image, new System.Drawing.Rectangle(0, 0, Grid.Width, Grid.Height));
+					return image.GetPixel(bounds.Right - 3, bounds.Top + 3);
+				}
+			});
+			Equal(System.Drawing.Color.Red.ToArgb(), cell.ToArgb(), "colour of the 10.9.9.9 cell");
+
+			// The "interesting" filter keeps the entries that match a criterion: netbus.exe and
+			// the one run by CONTOSO\EVIL
+			Click(MainForm, "mnuInterestingFilter");
+			Equal("Apply Criteria", Answer("Yes"), "confirmation");
+			WaitUntil("the filter", () => Get<Label>(MainForm, "lblFilter").Text.StartsWith("Data filtered"));
+			Equal("Data filtered: \"interesting data\" only   records: 2", Label("lblFilter"), "label");
+			Equal("19,20", UI(() => Grid[0, 0] + "," + Grid[1, 0]), "rows shown");
+		}
+
+		static frmDetails DoubleClickRow(int row)
+		{
+			UI(() => Grid.CurrentRowIndex = row);
+			Raise(Grid, "OnDoubleClick", EventArgs.Empty);
+			frmDetails details = WaitForm<frmDetails>();
+			WaitUntil("the details", () => Get<TextBox>(details, "LogProcName").Text != "");
+			return details;
+		}
+
+		public static void DoubleClickShowsDetails()
+		{
+			OpenLog();
+			frmDetails details = DoubleClickRow(0);
+			Equal("1234|svchost.exe|NT AUTHORITY\\SYSTEM", UI(() => Get<TextBox>(details, "LogProcID").Text.Trim() + "|" +
+				Get<TextBox>(details, "LogProcName").Text + "|" + Get<TextBox>(details, "tbUserContext").Text), "process and account");
+			Check(UI(() => Get<RichTextBox>(details, "txtData").Text).StartsWith("SERVICE NAME: RPCSS"), "details text from the PR-PIDS log");
+			Click(details, "button1");
+			WaitUntil("the details to close", () => !details.Visible);
+		}
+
+		// CONTOSO\EVIL is the second of two accounts in prparser.ini, which lists one IP address
+		public static void DetailsWarnOfInterestingAccount()
+		{
+			OpenLog();
+			ApplyCriteria();
+			frmDetails details = DoubleClickRow(18);
+			WaitUntil("the warnings", () => Get<RichTextBox>(details, "rtbWarnings").Text != "");
+			Equal(System.Drawing.Color.Red, UI(() => Get<TextBox>(details, "tbUserContext").ForeColor), "colour of the account");
+			Equal("Warning: an \"interesting\" user account was used: CONTOSO\\EVIL\n  Description: evil account\n\n",
+				UI(() => Get<RichTextBox>(details, "rtbWarnings").Text), "warnings");
+		}
+
+		static frmIniMaint OpenSettings(int tab)
+		{
+			Click(MainForm, "mnuSettings");
+			frmIniMaint settings = WaitForm<frmIniMaint>();
+			// The lists fill while the window shows; the accounts come after all lists but one
+			WaitUntil("the lists filled", () => settings.lstBadUsers.Items.Count == 2);
+			UI(() => settings.tabControl1.SelectedIndex = tab);
+			return settings;
+		}
+
+		// Fills an Add dialog and presses OK; returns the caption of the message it shows, if any
+		static string Add(Form dialog, string value, string description, bool refused)
+		{
+			SetText(dialog, "txtBadValue", value);
+			SetText(dialog, "txtDescription", description);
+			Click(dialog, "btnSave");
+			if (refused)
+				return Answer("OK");
+			WaitUntil("the dialog to close", () => !dialog.Visible);
+			return null;
+		}
+
+		static string[] Rows(ListView list)
+		{
+			return UI(() => list.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray());
+		}
+
+		// Closes the settings window, which saves the changes, and returns prparser.ini's lines
+		static string[] CloseSettings(frmIniMaint settings, string closeButton)
+		{
+			Click(settings, closeButton);
+			Equal("Changes Saved", Answer("OK"), "message on closing");
+			WaitUntil("the settings to close", () => !settings.Visible);
+			return File.ReadAllLines(Path.Combine(WorkDir, "prparser.ini"));
+		}
+
+		public static void AddModuleToLookFor()
+		{
+			OpenLog();
+			frmIniMaint settings = OpenSettings(1);
+			Click(settings, "btnAddBadMods");
+			Form dialog = WaitForm<frmAddBadMods2>();
+			Equal("Invalid Entry", Add(dialog, " ", "", true), "message for an empty name");
+			Check(UI(() => dialog.Visible), "the dialog stays open");
+			Add(dialog, " notepad.exe ", "an editor", false);
+			WaitUntil("the module is listed", () => Rows(settings.lstBadMods).Contains("NOTEPAD.EXE|an editor"));
+			Check(CloseSettings(settings, "btnCloseMods").Contains("NOTEPAD.EXE,an editor"), "the module is in prparser.ini");
+
+			// The entry run as notepad.exe is now interesting
+			Click(MainForm, "mnuApplyCriteria");
+			Answer("Yes");
+			WaitUntil("criteria applied", () => Get<MenuItem>(MainForm, "mnuInterestingFilter").Enabled);
+			Click(MainForm, "mnuInterestingFilter");
+			Answer("Yes");
+			WaitUntil("the filter", () => Get<Label>(MainForm, "lblFilter").Text.StartsWith("Data filtered"));
+			Equal("19,20,22", UI(() => Grid[0, 0] + "," + Grid[1, 0] + "," + Grid[2, 0]), "rows shown");
+		}
+
+		public static void AddPortToLookFor()
+		{
+			CancelFile();
+			frmIniMaint settings = OpenSettings(3);
+			Click(settings, "btnAddBadPorts");
+			Form dialog = WaitForm<frmAddBadPorts2>();
+			Equal("Invalid Entry", Add(dialog, "65536", "", true), "message for a port out of range");
+			UI(() => Get<ComboBox>(dialog, "cboProtocol").SelectedItem = "UDP");
+			Add(dialog, "31337", "back door", false);
+			WaitUntil("the port is listed", () => Rows(settings.lstBadPorts).Contains("31337|UDP|back door"));
+			Check(CloseSettings(settings, "btnClosePorts").Contains("31337,UDP,back door"), "the port is in prparser.ini");
+		}
+
+		public static void AddAddressToLookFor()
+		{
+			CancelFile();
+			frmIniMaint settings = OpenSettings(2);
+			Click(settings, "btnAddBadIPs");
+			Add(WaitForm<frmAddBadIPs>(), "192.168.", "", false);
+			WaitUntil("the address is listed", () => Rows(settings.lstBadIPs).Contains("192.168.|none"));
+			Check(CloseSettings(settings, "btnClose").Contains("192.168.,none"), "the address is in prparser.ini");
+		}
+
+		public static void AddAccountToLookFor()
+		{
+			CancelFile();
+			frmIniMaint settings = OpenSettings(4);
+			Click(settings, "btnAddBadUsers");
+			Form dialog = WaitForm<frmAddBadUsers>();
+			Equal("Duplicate entry", Add(dialog, "contoso\\guest", "", true), "message for a listed account");
+			Add(dialog, "contoso\\bob", "a user", false);
+			WaitUntil("the account is listed", () => Rows(settings.lstBadUsers).Contains("CONTOSO\\BOB|a user"));
+			Check(CloseSettings(settings, "btnCloseUsers").Contains("CONTOSO\\BOB,a user"), "the account is in prparser.ini");
+		}
+
+		public static void AddHostNameToLookFor()
+		{
+			CancelFile();
+			frmIniMaint settings = OpenSettings(5);
+			Click(settings, "btnAddHost");
+			Add(WaitForm<frmAddBadHosts>(), "evil.example.com", "a host", false);
+			WaitUntil("the host name is listed", () => Rows(settings.lstBadHosts).Contains("EVIL.EXAMPLE.COM|a host"));
+			Check(CloseSettings(settings, "btnCloseName").Contains("EVIL.EXAMPLE.COM,a host"), "the host name is in prparser.ini");
+		}
+
+		public static void FindInCriteria()
+		{
+			CancelFile();
+			frmIniMaint settings = OpenSettings(4);
+			Click(settings, "menuItem1");
+			strFind find = WaitForm<strFind>();
+			SetText(find, "txtFind", "guest");
+			Click(find, "btnFindNext");
+			WaitUntil("the account selected", () => settings.lstBadUsers.SelectedIndices.Count == 1 && settings.lstBadUsers.SelectedIndices[0] == 1);
+			Click(find, "btnFindNext");
+			Equal("Text not found", Answer("OK"), "message when nothing further matches");
+		}
+
+		static void Filter(string column, string value, bool matching)
+		{
+			Click(MainForm, "mnuFilter");
+			frmFilters filters = WaitForm<frmFilters>();
+			UI(delegate() {
+				Get<ComboBox>(filters, "cboColumn").SelectedItem = column;
+				Get<TextBox>(filters, "txtValue").Text = value;
+				Get<RadioButton>(filters, matching ? "rbFilterIn" : "rbFilterOut").Checked = true;
+			});
+			Click(filters, "btnOK");
+			WaitUntil("the filter dialog to close", () => !filters.Visible);
+		}
+
+		public static void FilterData()
+		{
+			OpenLog();
+			Filter("MODULE", "svchost.exe", true);
+			Equal("Data filtered: MODULE equals svchost.exe   records: 10", Label("lblFilter"), "label");
+			Equal(10, RowCount(), "rows shown");
+			Filter("PROTOCOL", "UDP", false);
+			Equal("Data filtered: PROTOCOL does NOT equal UDP   records: 20", Label("lblFilter"), "label");
+			Equal(20, RowCount(), "rows shown");
+		}
+
+		// Only this machine's addresses are looked up
+		public static void ResolveAllRemoteAddresses()
+		{
+			OpenLog();
+			Filter("REMOTE IP ADDRESS", "10.9.9.9", false);
+			Click(MainForm, "mnuResolveIPs");
+			Equal("Resolving All IP Addresses", Answer("Yes"), "confirmation");
+			frmResolvedNames names = WaitForm<frmResolvedNames>();
+			string[] rows = Rows(Get<ListView>(names, "lvNames"));
+			Check(rows.Contains("0.0.0.0|localhost") && rows.Contains("127.0.0.1|localhost"), "names listed: " + string.Join(", ", rows));
+			Equal("localhost", UI(() => Grid[18, 8]), "remote name in the grid");
+		}
+
+		public static void PortQryRemoteAddress()
+		{
+			System.Net.Sockets.TcpListener listening = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			listening.Start();
+			System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			closed.Start();
+			int open = ((System.Net.IPEndPoint)listening.LocalEndpoint).Port, shut = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+			closed.Stop();
+
+			OpenLog();
+			UI(() => Grid.CurrentRowIndex = 18);
+			Click(MainForm, "mnuPortQry");
+			frmPortQry query = WaitForm<frmPortQry>();
+			Equal("127.0.0.1", UI(() => Get<TextBox>(query, "txtIP").Text), "address queried");
+			Click(query, "btnQuery");
+			Equal("No ports specified", Answer("OK"), "message for an empty port field");
+			SetText(query, "txtPorts", open + "," + shut);
+			Click(query, "btnQuery");
+			string output = WaitFor("the output", () => Get<TextBox>(query, "txtOutput").Text != "" ? Get<TextBox>(query, "txtOutput").Text : null);
+			Check(output.Contains("TCP port " + open + ": LISTENING\r\n") && output.Contains("TCP port " + shut + ": NOT LISTENING"), "output: " + output);
+			listening.Stop();
+		}
+
+		static string Column(ListView list, int column)
+		{
+			return UI(() => string.Join(",", list.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text)));
+		}
+
+		public static void LogAnalysisData()
+		{
+			OpenLog();
+			Click(MainForm, "mnuStats");
+			frmExperts experts = WaitForm<frmExperts>();
+			ListView ports = Get<ListView>(experts, "lvPortRank");
+			WaitUntil("the port ranks", () => ports.Items.Count == 4);
+			Equal("135|10|50%", UI(() => ports.Items[0].SubItems[1].Text + "|" + ports.Items[0].SubItems[2].Text + "|" + ports.Items[0].SubItems[3].Text), "rank of port 135");
+			Equal("135,445,1031,1032", Column(ports, 1), "rank order until a header is clicked");
+			// A click on a header sorts by its column, by value for counts; a second click reverses it
+			Raise(ports, "OnColumnClick", new ColumnClickEventArgs(2));
+			WaitUntil("sorted ascending", () => Column(ports, 2) == "1,1,8,10");
+			Raise(ports, "OnColumnClick", new ColumnClickEventArgs(2));
+			WaitUntil("sorted descending", () => Column(ports, 2) == "10,8,1,1");
+
+			string report = Path.Combine(WorkDir, "report.txt");
+			Click(experts, "btnSaveAll");
+			ChooseFile(report);
+			Equal("Data Saved", Answer("OK"), "message after saving");
+			Check(File.ReadAllLines(report).Contains("TCP,135,10,50%"), "the report holds the port ranks");
+		}
+
+		public static void FindInInitializationLog()
+		{
+			OpenLog();
+			Click(MainForm, "mnuInitLogOpen");
+			Equal("Port Reporter service initialization file", Answer("Yes"), "confirmation");
+			frmInitLog initLog = WaitForm<frmInitLog>();
+			RichTextBox text = Get<RichTextBox>(initLog, "txtData");
+			WaitUntil("the log loaded", () => text.Text.Contains("netbus"));
+			Click(initLog, "mnuFind");
+			strFindInit find = WaitForm<strFindInit>();
+			SetText(find, "txtFind", "netbus");
+			string content = UI(() => text.Text.ToUpper());
+			Click(find, "btnFindNext");
+			WaitUntil("the first occurrence selected", () => text.SelectionStart == content.IndexOf("NETBUS") && text.SelectionLength == 6);
+			Click(find, "btnFindNext");
+			WaitUntil("the next occurrence selected", () => text.SelectionStart == content.IndexOf("NETBUS", content.IndexOf("NETBUS") + 6));
+		}
+
+		// The status bar paints its progress panel as a bar filled to Value's share of
+		// Minimum..Maximum, in the panel's colour
+		public static void StatusBarShowsProgress()
+		{
+			CancelFile();
+			ProgressPanel panel = Get<ProgressPanel>(MainForm, "ProgressPanel");
+			Control bar = Get<Control>(MainForm, "statusBar1");
+			Func<int, System.Drawing.Color[]> paint = value => UI(delegate() {
+				panel.Maximum = 101;
+				panel.Value = value;
+				using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(bar.Width, bar.Height))
+				{
+					bar.DrawToBitmap(image, new System.Drawing.Rectangle(0, 0, bar.Width, bar.Height));
+					return new[] { image.GetPixel(panel.Width / 4, bar.Height / 2), image.GetPixel(panel.Width * 3 / 4, bar.Height / 2) };
+				}
+			});
+			int blue = System.Drawing.Color.DarkBlue.ToArgb();
+			System.Drawing.Color[] half = paint(51), none = paint(0);
+			Check(half[0].ToArgb() == blue && half[1].ToArgb() != blue, "half the bar filled: " + half[0] + " " + half[1]);
+			Check(none[0].ToArgb() != blue, "an empty bar below Minimum: " + none[0]);
+		}
+
+		public static void AboutBox()
+		{
+			CancelFile();
+			Click(MainForm, "mnuHelpAbout");
+			HelpAbout about = WaitForm<HelpAbout>();
+			Check(UI(() => Get<Label>(about, "lblName").Text).Contains("Port Reporter Parser"), "the program's name");
+			Click(about, "btnOK");
+			WaitUntil("the About box to close", () => !about.Visible);
+		}
 	}
 }
