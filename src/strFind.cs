@@ -129,6 +129,8 @@ namespace PRParser
 			{
 				if (list.Items[i].Text.ToUpper().IndexOf(text.ToUpper()) != -1)
 				{
+					// The list keeps showing its selection while this dialog has the focus
+					list.HideSelection = false;
 					list.SelectedItems.Clear();
 					list.Items[i].Selected = true;
 					list.Items[i].Focused = true;
