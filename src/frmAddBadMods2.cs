@@ -94,21 +94,21 @@ namespace PRParser
 			this.label1.Location = new System.Drawing.Point(8, 8);
 			this.label1.Name = "label1";
 			this.label1.Size = new System.Drawing.Size(320, 16);
-			this.label1.TabIndex = 3;
+			this.label1.TabIndex = 4;
 			// 
 			// label2
 			// 
 			this.label2.Location = new System.Drawing.Point(8, 32);
 			this.label2.Name = "label2";
 			this.label2.Size = new System.Drawing.Size(320, 16);
-			this.label2.TabIndex = 4;
+			this.label2.TabIndex = 5;
 			// 
 			// label3
 			// 
 			this.label3.Location = new System.Drawing.Point(8, 84);
 			this.label3.Name = "label3";
 			this.label3.Size = new System.Drawing.Size(320, 16);
-			this.label3.TabIndex = 5;
+			this.label3.TabIndex = 6;
 			this.label3.Text = "Description:";
 			// 
 			// txtDescription

@@ -323,6 +323,27 @@ namespace PRParser.Tests
 			Check(File.ReadAllLines(report).Contains("TCP,135,10,50%"), "the report holds the port ranks");
 		}
 
+		// The analysis lists show their rank order until a header is clicked, however long they are
+		public static void ColumnSorterKeepsRankOrder()
+		{
+			CancelFile();
+			string order = UI(delegate() {
+				using (Form form = new Form())
+				{
+					ListView list = new ListView();
+					list.View = View.Details;
+					list.Columns.Add("rank");
+					list.ListViewItemSorter = new ListViewColumnSorter();
+					form.Controls.Add(list);
+					form.Show();
+					for (int i = 0; i < 40; i++)
+						list.Items.Add(new ListViewItem(i.ToString()));
+					return string.Join(",", list.Items.Cast<ListViewItem>().Select(i => i.Text));
+				}
+			});
+			Equal(string.Join(",", Enumerable.Range(0, 40)), order, "order of the items");
+		}
+
 		public static void FindInInitializationLog()
 		{
 			OpenLog();
