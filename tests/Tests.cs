@@ -223,6 +223,24 @@ namespace PRParser.Tests
 			Check(CloseSettings(settings, "btnCloseName").Contains("EVIL.EXAMPLE.COM,a host"), "the host name is in prparser.ini");
 		}
 
+		// Logs from a system with other folders: the override is saved with the criteria
+		public static void ConfigurationOverridesFolders()
+		{
+			CancelFile();
+			frmIniMaint settings = OpenSettings(0);
+			Click(settings, "btnConfig");
+			frmAdvConfig config = WaitForm<frmAdvConfig>();
+			UI(delegate() {
+				Get<CheckBox>(config, "cbOverride").Checked = true;
+				Get<TextBox>(config, "tbwindir").Text = "D:\\WINNT";
+			});
+			Click(config, "btnClose");
+			Equal("Changes applied", Answer("OK"), "message on closing");
+			WaitUntil("the configuration to close", () => !config.Visible);
+			string[] ini = CloseSettings(settings, "button1");
+			Check(ini.Contains("[OVERRIDE]") && ini.Contains("%WINDIR%=D:\\WINNT") && !ini.Any(l => l.StartsWith("%SYSTEMROOT%")), "prparser.ini: " + string.Join(" | ", ini));
+		}
+
 		public static void FindInCriteria()
 		{
 			CancelFile();
