@@ -27,7 +27,8 @@ namespace PRParser.Tests
 		static void OpenLog()
 		{
 			ChooseFile(Log);
-			WaitUntil("the log in the grid", () => Data.Rows.Count == 22);
+			// The label comes after the rows, the data view and the menus
+			WaitUntil("the log in the grid", () => Get<Label>(MainForm, "lblFilter").Text.StartsWith("Log covers period"));
 		}
 
 		static void ApplyCriteria()
@@ -41,6 +42,15 @@ namespace PRParser.Tests
 		static void OpenLogFillsGrid_Setup()
 		{
 			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(frmMain).Assembly.Location), "prparser.ini"), Path.Combine(WorkDir, "prparser.ini"), true);
+		}
+
+		// Edit > Filters > Show only rows with "interesting" data; returns the LOG numbers shown
+		static string ShowInteresting()
+		{
+			Click(MainForm, "mnuInterestingFilter");
+			Equal("Apply Criteria", Answer("Yes"), "confirmation");
+			WaitUntil("the filter", () => Get<Label>(MainForm, "lblFilter").Text.StartsWith("Data filtered"));
+			return UI(() => string.Join(",", Enumerable.Range(0, RowCount()).Select(row => Grid[row, 0])));
 		}
 
 		public static void OpenLogFillsGrid()
@@ -81,11 +91,8 @@ namespace PRParser.Tests
 
 			// The "interesting" filter keeps the entries that match a criterion: netbus.exe and
 			// the one run by CONTOSO\EVIL
-			Click(MainForm, "mnuInterestingFilter");
-			Equal("Apply Criteria", Answer("Yes"), "confirmation");
-			WaitUntil("the filter", () => Get<Label>(MainForm, "lblFilter").Text.StartsWith("Data filtered"));
+			Equal("19,20", ShowInteresting(), "rows shown");
 			Equal("Data filtered: \"interesting data\" only   records: 2", Label("lblFilter"), "label");
-			Equal("19,20", UI(() => Grid[0, 0] + "," + Grid[1, 0]), "rows shown");
 		}
 
 		static frmDetails DoubleClickRow(int row)
@@ -93,7 +100,8 @@ namespace PRParser.Tests
 			UI(() => Grid.CurrentRowIndex = row);
 			Raise(Grid, "OnDoubleClick", EventArgs.Empty);
 			frmDetails details = WaitForm<frmDetails>();
-			WaitUntil("the details", () => Get<TextBox>(details, "LogProcName").Text != "");
+			// The warnings come last: "None", or each warning ending in a blank line
+			WaitUntil("the details", () => Get<RichTextBox>(details, "rtbWarnings").Text == "None" || Get<RichTextBox>(details, "rtbWarnings").Text.EndsWith("\n\n"));
 			return details;
 		}
 
@@ -114,7 +122,6 @@ namespace PRParser.Tests
 			OpenLog();
 			ApplyCriteria();
 			frmDetails details = DoubleClickRow(18);
-			WaitUntil("the warnings", () => Get<RichTextBox>(details, "rtbWarnings").Text != "");
 			Equal(System.Drawing.Color.Red, UI(() => Get<TextBox>(details, "tbUserContext").ForeColor), "colour of the account");
 			Equal("Warning: an \"interesting\" user account was used: CONTOSO\\EVIL\n  Description: evil account\n\n",
 				UI(() => Get<RichTextBox>(details, "rtbWarnings").Text), "warnings");
@@ -169,13 +176,8 @@ namespace PRParser.Tests
 			Check(CloseSettings(settings, "btnCloseMods").Contains("NOTEPAD.EXE,an editor"), "the module is in prparser.ini");
 
 			// The entry run as notepad.exe is now interesting
-			Click(MainForm, "mnuApplyCriteria");
-			Answer("Yes");
-			WaitUntil("criteria applied", () => Get<MenuItem>(MainForm, "mnuInterestingFilter").Enabled);
-			Click(MainForm, "mnuInterestingFilter");
-			Answer("Yes");
-			WaitUntil("the filter", () => Get<Label>(MainForm, "lblFilter").Text.StartsWith("Data filtered"));
-			Equal("19,20,22", UI(() => Grid[0, 0] + "," + Grid[1, 0] + "," + Grid[2, 0]), "rows shown");
+			ApplyCriteria();
+			Equal("19,20,22", ShowInteresting(), "rows shown");
 		}
 
 		public static void AddPortToLookFor()
@@ -369,7 +371,8 @@ namespace PRParser.Tests
 			Equal("Port Reporter service initialization file", Answer("Yes"), "confirmation");
 			frmInitLog initLog = WaitForm<frmInitLog>();
 			RichTextBox text = Get<RichTextBox>(initLog, "txtData");
-			WaitUntil("the log loaded", () => text.Text.Contains("netbus"));
+			// The window's load ends with the default cursor, after it has scanned the text
+			WaitUntil("the log loaded", () => text.Text.Contains("netbus") && initLog.Cursor == Cursors.Default);
 			Click(initLog, "mnuFind");
 			strFindInit find = WaitForm<strFindInit>();
 			SetText(find, "txtFind", "netbus");
