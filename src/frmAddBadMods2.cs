@@ -20,10 +20,6 @@ namespace PRParser
 		private System.Windows.Forms.Button btnCancel;
 		protected System.Windows.Forms.TextBox txtBadValue;
 		private System.Windows.Forms.TextBox txtDescription;
-		/// <summary>
-		/// Required designer variable.
-		/// </summary>
-		private System.ComponentModel.Container components = null;
 
 		// The criteria array this dialog adds to: column 0 the value, column 1 the description
 		protected Array criteria;
@@ -50,21 +46,6 @@ namespace PRParser
 		}
 
 		#region Windows Form Designer generated code
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
 		/// <summary>
 		/// Required method for Designer support - do not modify
 		/// the contents of this method with the code editor.

@@ -14,10 +14,6 @@ namespace PRParser
 		protected System.Windows.Forms.TextBox txtFind;
 		private System.Windows.Forms.Button btnFindNext;
 		private System.Windows.Forms.Button btnClose;
-		/// <summary>
-		/// Required designer variable.
-		/// </summary>
-		private System.ComponentModel.Container components = null;
 
 		public strFind()
 		{
@@ -28,21 +24,6 @@ namespace PRParser
 		}
 
 		#region Windows Form Designer generated code
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
 		/// <summary>
 		/// Required method for Designer support - do not modify
 		/// the contents of this method with the code editor.
