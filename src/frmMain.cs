@@ -2346,9 +2346,10 @@ namespace PRParser
 				DataGridColoredTextBoxColumn dataGridTextBoxColumn = new DataGridColoredTextBoxColumn();
 
 				Application.DoEvents();
-				// Logs without PID data have fewer columns, so only the first nine column styles
-				// are added. In that case i reaches 9 through 12 without touching missing columns.
-				if (i < 9 || data.Columns.Count > 10)
+				// Logs without PID data have fewer columns, so only the first ten column styles
+				// (LOG to BAD) are added. In that case i reaches 10 through 12 without touching
+				// missing columns.
+				if (i < 10 || data.Columns.Count > 10)
 				{
 					dataGridTextBoxColumn.HeaderText = dataView.Table.Columns[i].ColumnName; 
 					dataGridTextBoxColumn.MappingName = dataView.Table.Columns[i].ColumnName;

@@ -95,6 +95,16 @@ namespace PRParser.Tests
 			Equal("Data filtered: \"interesting data\" only   records: 2", Label("lblFilter"), "label");
 		}
 
+		// A log without process columns: its second entry goes to 10.9.9.9 on TCP port 12345
+		public static void ApplyCriteriaToLogWithoutProcesses()
+		{
+			ChooseFile(Path.Combine(WorkDir, "PR-PORTS-noprocess.log"));
+			WaitUntil("the log in the grid", () => Label("lblFilter").StartsWith("Log covers period"));
+			ApplyCriteria();
+			Equal("2", ShowInteresting(), "rows shown");
+			Equal("Data filtered: \"interesting data\" only   records: 1", Label("lblFilter"), "label");
+		}
+
 		static frmDetails DoubleClickRow(int row)
 		{
 			UI(() => Grid.CurrentRowIndex = row);
