@@ -17,16 +17,14 @@ namespace PRParser.Tests
 	/// </summary>
 	static class Tests
 	{
-		static string Log { get { return Path.Combine(WorkDir, "PR-PORTS-test.log"); } }
-
 		static DataTable Data { get { return Get<DataTable>(MainForm, "data"); } }
 		static DataGrid Grid { get { return Get<DataGrid>(MainForm, "dataGrid1"); } }
 		static string Label(string name) { return UI(() => Get<Label>(MainForm, name).Text); }
 		static int RowCount() { return UI(() => ((CurrencyManager)MainForm.BindingContext[Grid.DataSource]).Count); }
 
-		static void OpenLog()
+		static void OpenLog(string name = "PR-PORTS-test.log")
 		{
-			ChooseFile(Log);
+			ChooseFile(Path.Combine(WorkDir, name));
 			// The label comes after the rows, the data view and the menus
 			WaitUntil("the log in the grid", () => Get<Label>(MainForm, "lblFilter").Text.StartsWith("Log covers period"));
 		}
@@ -98,8 +96,7 @@ namespace PRParser.Tests
 		// A log without process columns: its second entry goes to 10.9.9.9 on TCP port 12345
 		public static void ApplyCriteriaToLogWithoutProcesses()
 		{
-			ChooseFile(Path.Combine(WorkDir, "PR-PORTS-noprocess.log"));
-			WaitUntil("the log in the grid", () => Label("lblFilter").StartsWith("Log covers period"));
+			OpenLog("PR-PORTS-noprocess.log");
 			ApplyCriteria();
 			Equal("2", ShowInteresting(), "rows shown");
 			Equal("Data filtered: \"interesting data\" only   records: 1", Label("lblFilter"), "label");
