@@ -1065,7 +1065,8 @@ namespace PRParser
 				}
 
 				// This is a one-shot timer that resets the progress bar after one second.
-				// System.Timers.Timer raises Elapsed on a thread-pool thread, not the UI thread.
+				// System.Timers.Timer raises Elapsed on a thread-pool thread, and OnTimedEvent
+				// hands it on to the UI thread.
 				System.Timers.Timer myTimer1 = new System.Timers.Timer();
 				myTimer1.Elapsed += new ElapsedEventHandler(OnTimedEvent);
 				myTimer1.Interval = 1000;
@@ -1124,12 +1125,27 @@ namespace PRParser
 
 					return 1;
 				}
+				// Any other error, such as a malformed entry, ends the load with this message
+				MessageBox.Show(this, "PRParser cannot read the log file you opened because it cannot understand the file's format.",
+					"Unrecognized log file format", MessageBoxButtons.OK);
 				return 1;
+			}
+			finally
+			{
+				// Closes the log on every path, the returns of the format checks among them
+				if (sr != null)
+					sr.Close();
 			}
 		}
 
 		void OnTimedEvent(object source, ElapsedEventArgs e)
 		{
+			// Elapsed comes on a thread-pool thread; the controls are changed on the UI thread
+			if (InvokeRequired)
+			{
+				BeginInvoke(new ElapsedEventHandler(OnTimedEvent), source, e);
+				return;
+			}
 			ProgressPanel.Value = 0;
 			statusBar1.Invalidate();
 			this.Cursor = Cursors.Default;
@@ -1282,6 +1298,7 @@ namespace PRParser
 		private void dataGrid1_DoubleClick(object sender, System.EventArgs e)
 		{
 			bool bHideBar = false;
+			StreamReader sr = null;
 
 			try
 			{
@@ -1330,7 +1347,7 @@ namespace PRParser
 				int line;
 				int myCnt;
 
-				StreamReader sr = File.OpenText(pidFile);
+				sr = File.OpenText(pidFile);
 
 				// Check file format
 				string curLine = sr.ReadLine();
@@ -1423,6 +1440,10 @@ namespace PRParser
 						}
 					}
 				}
+
+				// No block matched: the cursor is still the wait cursor set above
+				if (this.Cursor == Cursors.WaitCursor)
+					throw new Exception("no details");
 			}
 			catch (Exception exception)
 			{
@@ -1439,7 +1460,17 @@ namespace PRParser
 
 					return;
 				}
-
+				this.Cursor = Cursors.Default;
+				ProgressPanel.Value = 0;
+				statusBar1.Invalidate();
+				MessageBox.Show(this, "PRParser cannot read the log details requested as they are not available",
+					"Log details unavailable", MessageBoxButtons.OK);
+			}
+			finally
+			{
+				// Closes the PIDS log on every path
+				if (sr != null)
+					sr.Close();
 			}
 		}
 
@@ -1828,6 +1859,7 @@ namespace PRParser
 			string sMsg, sTitle;
 			MessageBoxButtons btns;
 			bool bHideBar = false;
+			StreamReader sr = null;
 
 			try
 			{
@@ -1839,7 +1871,7 @@ namespace PRParser
 				{
 
 					Application.DoEvents();
-					StreamReader sr = File.OpenText(initFile);
+					sr = File.OpenText(initFile);
 
 					// Check file format
 					string curLine = sr.ReadLine();
@@ -1901,6 +1933,12 @@ namespace PRParser
 					return;
 				}
 			}
+			finally
+			{
+				// Closes the initialization log on every path
+				if (sr != null)
+					sr.Close();
+			}
 		}
 
 		private void mnuInitLogOpen_Click(object sender, System.EventArgs e)
@@ -1931,14 +1969,16 @@ namespace PRParser
 			string curLine, strPath;
 			int i, j;
 			string _logFileDir = null;
+			string lastHeader = null;
 			string sMsg, sTitle;
 			MessageBoxButtons btns;
+			StreamReader sr = null;
 
 			try
 			{
 				// The settings file is read from the working directory, not from the executable's
 				// folder.
-				StreamReader sr = File.OpenText(iniDir + "\\prparser.ini");
+				sr = File.OpenText(iniDir + "\\prparser.ini");
 
 				// Check file format
 				curLine = sr.ReadLine();
@@ -1956,9 +1996,13 @@ namespace PRParser
 				//Run through the prparser.ini file and fill the goodMods array with "known good Modules"
 				for (i=0; i<100000; i++)
 				{
-					curLine = sr.ReadLine();
+					// A section ends on the next header, which is tested again here unless no
+					// section took it on the last pass
+					if (!curLine.StartsWith("[") || curLine == lastHeader)
+						curLine = sr.ReadLine();
 					if (curLine == null)
 						return;
+					lastHeader = curLine;
 
 					if( curLine == "[GOOD MODULES]" )
 					{
@@ -1966,12 +2010,10 @@ namespace PRParser
 						if (curLine == null)
 							return;
 
-						// Entries are stored at index j, and j also advances over blank and
-						// comment lines. Those lines leave null holes in the array. Readers treat
-						// the first null as the end of the list, so entries after a blank line
-						// inside a section are never used. A duplicate section overwrites from
-						// index 0.
-						for(j=0;!curLine.StartsWith("[");j++)
+						// Entries are stored at index j, which advances only past a stored entry,
+						// so blank and comment lines leave no null holes: readers treat the first
+						// null as the end of the list. A duplicate section overwrites from index 0.
+						for(j=0;!curLine.StartsWith("[");)
 						{
 							if (curLine != "" && !curLine.StartsWith(";"))
 							{
@@ -1988,6 +2030,7 @@ namespace PRParser
 								}
 								// Strip any space chars on the end
 								goodMods[j] = strPath.TrimEnd(' ');
+								j++;
 							}
 							curLine = sr.ReadLine();
 							if (curLine == null)
@@ -2001,7 +2044,7 @@ namespace PRParser
 						if (curLine == null)
 							return;
 
-						for(j=0;!curLine.StartsWith("[");j++)
+						for(j=0;!curLine.StartsWith("[");)
 						{
 							if (curLine != "" && !curLine.StartsWith(";"))
 							{
@@ -2030,6 +2073,7 @@ namespace PRParser
 								}
 								// Strip any space chars on the end
 								badMods.SetValue(strPath.TrimEnd(' '),j,0);
+								j++;
 
 							}
 							curLine = sr.ReadLine();
@@ -2045,7 +2089,7 @@ namespace PRParser
 						if (curLine == null)
 							return;
 
-						for(j=0;!curLine.StartsWith("[");j++)
+						for(j=0;!curLine.StartsWith("[");)
 						{
 							if (curLine != "" && !curLine.StartsWith(";"))
 							{
@@ -2100,6 +2144,7 @@ namespace PRParser
 								}
 								// Strip any space chars on the end
 								badPorts.SetValue(strPath.TrimEnd(' '),j,0);
+								j++;
 							}
 							curLine = sr.ReadLine();
 							if (curLine == null)
@@ -2113,7 +2158,7 @@ namespace PRParser
 						if (curLine == null)
 							return;
 
-						for(j=0;!curLine.StartsWith("[");j++)
+						for(j=0;!curLine.StartsWith("[");)
 						{
 							if (curLine != "" && !curLine.StartsWith(";"))
 							{
@@ -2140,6 +2185,7 @@ namespace PRParser
 								}
 								// Strip any space chars on the end
 								badIPs.SetValue(strPath.TrimEnd(' '),j,0);
+								j++;
 
 							}
 							curLine = sr.ReadLine();
@@ -2155,7 +2201,7 @@ namespace PRParser
 						if (curLine == null)
 							return;
 
-						for(j=0;!curLine.StartsWith("[");j++)
+						for(j=0;!curLine.StartsWith("[");)
 						{
 							if (curLine != "" && !curLine.StartsWith(";"))
 							{
@@ -2182,6 +2228,7 @@ namespace PRParser
 								}
 								// Strip any space chars on the end
 								badUsers.SetValue(strPath.TrimEnd(' '),j,0);
+								j++;
 
 							}
 							curLine = sr.ReadLine();
@@ -2197,7 +2244,7 @@ namespace PRParser
 						if (curLine == null)
 							return;
 
-						for(j=0;!curLine.StartsWith("[");j++)
+						for(j=0;!curLine.StartsWith("[");)
 						{
 							if (curLine != "" && !curLine.StartsWith(";"))
 							{
@@ -2224,6 +2271,7 @@ namespace PRParser
 								}
 								// Strip any space chars on the end
 								badNames.SetValue(strPath.TrimEnd(' '),j,0);
+								j++;
 
 							}
 							curLine = sr.ReadLine();
@@ -2329,6 +2377,12 @@ namespace PRParser
 				}
 				mnuApplyCriteria.Enabled = false;
 				return;
+			}
+			finally
+			{
+				// Closes prparser.ini on every path, so that the criteria editor can save it
+				if (sr != null)
+					sr.Close();
 			}
 		}
 
@@ -2708,6 +2762,7 @@ namespace PRParser
 			int i;
 			int j,k,l,m;
 			int subpos;
+			StreamReader sr = null;
 
 			try
 			{
@@ -2716,7 +2771,7 @@ namespace PRParser
 				if (goodMods[0] == null)
 					return;
 
-				StreamReader sr = File.OpenText(pidFile);
+				sr = File.OpenText(pidFile);
 				curLine = sr.ReadLine();
 				if( curLine == null)
 					return;
@@ -2736,8 +2791,8 @@ namespace PRParser
 					if (subpos != -1)
 					{
 						// 12 is the length of "LOG NUMBER: ". pos becomes the log number, and
-						// because LOG starts at 1, the grid row is pos - 1. The mapping holds only
-						// while the view is unsorted and unfiltered.
+						// because LOG starts at 1, the entry is table row pos - 1, however the
+						// view is sorted or filtered.
 						pos = int.Parse(curLine.Substring(subpos + 12));
 						curLine = sr.ReadLine();
 						//will now be at path to executable in log
@@ -2863,11 +2918,11 @@ namespace PRParser
 												// suspect
 												if (data.Columns.Count > 10)
 												{
-													dataGrid1[pos - 1, 12] = -99;
+													data.Rows[pos - 1][12] = -99;
 												}
 												else
 												{
-													dataGrid1[pos - 1, 9] = -99;
+													data.Rows[pos - 1][9] = -99;
 												}
 											}
 										}
@@ -2919,6 +2974,12 @@ namespace PRParser
 					MessageBox.Show(this, sMessage, titleBar, buttons, MessageBoxIcon.Error);
 					return;
 				}
+			}
+			finally
+			{
+				// Closes the PIDS log on every path, the returns at its end among them
+				if (sr != null)
+					sr.Close();
 			}
 		}
 
@@ -3016,8 +3077,8 @@ namespace PRParser
 							if(badMod != null && pv.ToUpper() == badMod.ToUpper())
 							{
 								// suspect
-								backBrush = new SolidBrush(Color.Red);
-								foreBrush = new SolidBrush(Color.Black);
+								backBrush = Brushes.Red;
+								foreBrush = Brushes.Black;
 								break;
 							}
 
@@ -3028,8 +3089,8 @@ namespace PRParser
 								if( MappingName != "PID" )
 								{
 									// suspect
-									backBrush = new SolidBrush(Color.Red);
-									foreBrush = new SolidBrush(Color.Black);
+									backBrush = Brushes.Red;
+									foreBrush = Brushes.Black;
 									break;
 								}
 								if( bCancel )
@@ -3041,24 +3102,24 @@ namespace PRParser
 							if(badIP != null && pv.ToUpper().StartsWith(badIP.ToUpper()))
 							{
 								// suspect
-								backBrush = new SolidBrush(Color.Red);
-								foreBrush = new SolidBrush(Color.Black);
+								backBrush = Brushes.Red;
+								foreBrush = Brushes.Black;
 								break;
 							}
 
 							if(badUser != null && pv.ToUpper() == badUser.ToUpper())
 							{
 								// suspect
-								backBrush = new SolidBrush(Color.Red);
-								foreBrush = new SolidBrush(Color.Black);
+								backBrush = Brushes.Red;
+								foreBrush = Brushes.Black;
 								break;
 							}
 
 							if(badName != null && pv.ToUpper() == badName.ToUpper())
 							{
 								// suspect
-								backBrush = new SolidBrush(Color.Red);
-								foreBrush = new SolidBrush(Color.Black);
+								backBrush = Brushes.Red;
+								foreBrush = Brushes.Black;
 								break;
 							}
 							if( bCancel )
@@ -3436,7 +3497,7 @@ namespace PRParser
 								break;
 							}
 
-							if( ( ipaddr[h].IndexOf(ssMyIP, 0)) != -1)
+							if( ipaddr[h].StartsWith(ssMyIP + ","))
 							{
 								NotFound = true;
 								string findString = ipaddr[h].Substring(ipaddr[h].IndexOf(",", 0) + 1);

@@ -93,6 +93,29 @@ namespace PRParser.Tests
 			Equal("Data filtered: \"interesting data\" only   records: 2", Label("lblFilter"), "label");
 		}
 
+		// The module check marks the netbus.exe entry by its log number, whatever the view shows
+		public static void ApplyCriteriaToFilteredData()
+		{
+			OpenLog();
+			Filter("MODULE", "svchost.exe", false);
+			ApplyCriteria();
+			Equal(-99, UI(() => Data.Rows[19]["BAD"]), "BAD of the netbus.exe entry");
+		}
+
+		// Sections in another order, and a comment before an entry
+		static void ApplyCriteriaFromReorderedSettings_Setup()
+		{
+			File.WriteAllText(Path.Combine(WorkDir, "prparser.ini"), "Port Reporter Parser Settings\r\n\r\n[INTERESTING ACCOUNTS]\r\nCONTOSO\\EVIL,evil account\r\n" +
+				"[GOOD MODULES]\r\n; known modules\r\n%WINDIR%\\SYSTEM32\\NTDLL.DLL\r\n[INTERESTING NAMES]\r\n");
+		}
+
+		public static void ApplyCriteriaFromReorderedSettings()
+		{
+			OpenLog();
+			ApplyCriteria();
+			Equal("19,20", ShowInteresting(), "rows shown");
+		}
+
 		// A log without process columns: its second entry goes to 10.9.9.9 on TCP port 12345
 		public static void ApplyCriteriaToLogWithoutProcesses()
 		{
@@ -298,6 +321,22 @@ namespace PRParser.Tests
 			string[] rows = Rows(Get<ListView>(names, "lvNames"));
 			Check(rows.Contains("0.0.0.0|localhost") && rows.Contains("127.0.0.1|localhost"), "names listed: " + string.Join(", ", rows));
 			Equal("localhost", UI(() => Grid[18, 8]), "remote name in the grid");
+		}
+
+		// 127.0.0.2 is looked up itself, not given the name cached for 127.0.0.22
+		static void ResolveAddressThatStartsAnother_Setup()
+		{
+			string log = Path.Combine(WorkDir, "PR-PORTS-test.log");
+			File.WriteAllText(log, File.ReadAllText(log).Replace("12345,10.9.9.9", "12345,127.0.0.22").Replace("1034,127.0.0.1", "1034,127.0.0.2"));
+		}
+
+		public static void ResolveAddressThatStartsAnother()
+		{
+			OpenLog();
+			Click(MainForm, "mnuResolveIPs");
+			Equal("Resolving All IP Addresses", Answer("Yes"), "confirmation");
+			string[] rows = Rows(Get<ListView>(WaitForm<frmResolvedNames>(), "lvNames"));
+			Check(rows.Any(r => r.StartsWith("127.0.0.22|")) && rows.Any(r => r.StartsWith("127.0.0.2|")), "names listed: " + string.Join(", ", rows));
 		}
 
 		public static void PortQryRemoteAddress()
