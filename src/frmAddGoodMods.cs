@@ -148,6 +148,7 @@ namespace PRParser
 					&& txtGoodMod.Text[0].ToString().ToUpper() != "I"
 					&& txtGoodMod.Text[0].ToString().ToUpper() != "J"
                     && txtGoodMod.Text[0].ToString().ToUpper() != "K"
+					&& txtGoodMod.Text[0].ToString().ToUpper() != "L"
 					&& txtGoodMod.Text[0].ToString().ToUpper() != "M"
 					&& txtGoodMod.Text[0].ToString().ToUpper() != "N"
 					&& txtGoodMod.Text[0].ToString().ToUpper() != "O"

@@ -726,10 +726,9 @@ namespace PRParser
                         this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badPorts.GetValue(num2, 1).ToString() + "\n\n";
                         txtData.Select(0, 0);
                     }
-                    // Remote port: matches ":PORT\r" and looks back 60 characters for the
-                    // protocol. TCP is checked first, so UDP counts only when no "TCP" appears in
-                    // that window.
-                    num5 = txtData.Find(":" + str.ToUpper() + "\r");
+                    // Remote port: matches ":PORT" at the end of a line, whose break in the details
+                    // text is "\n", and looks back 60 characters for the entry's protocol.
+                    num5 = txtData.Find(":" + str.ToUpper() + "\n");
                     if (num5 != -1)
                     {
                         // The 60-character look-back starts before the match, so it depends on the
@@ -737,7 +736,7 @@ namespace PRParser
                         txtData.Select(num5 - 60, 60);
                         text = txtData.SelectedText;
                         int num12 = text.IndexOf("TCP");
-                        if (num12 == -1)
+                        if (num12 == -1 || str4.ToUpper() == "UDP")
                         {
                             num12 = text.IndexOf("UDP");
                             if ((num12 != -1) && (str4.ToUpper() == "UDP"))
@@ -826,7 +825,7 @@ namespace PRParser
             {
                 // Only null-reference failures produce a message. Any other exception ends the
                 // checks silently, keeping the warnings added so far.
-                if (exception.Message.IndexOf("Object reference not set to an instance of an object.", 1) != -1)
+                if (exception.Message.IndexOf("Object reference not set to an instance of an object", 0) != -1)
                 {
                     str7 = "An error occurred while parsing the data";
                     str10 = "Parsing error";

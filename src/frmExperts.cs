@@ -1714,6 +1714,7 @@ namespace PRParser
 		private bool saveExpertData()
 		{
 			bool buttonClicked = false;
+			StreamWriter NewFileStreamWriter = null;
 			try
 			{		
 				Application.DoEvents();
@@ -1740,7 +1741,7 @@ namespace PRParser
 					// FileMode.Create replaces any existing file, so the seek below lands at
 					// position 0 and the report never appends.
 					FileStream NewFile = new FileStream(saveFileDialog1.FileName,FileMode.Create ,FileAccess.ReadWrite);
-					StreamWriter NewFileStreamWriter = new StreamWriter(NewFile);
+					NewFileStreamWriter = new StreamWriter(NewFile);
 					NewFileStreamWriter.BaseStream.Seek(0, SeekOrigin.End);
 					NewFileStreamWriter.WriteLine("PR-Parser Log Analysis Statistics");
 					NewFileStreamWriter.WriteLine("");
@@ -1915,6 +1916,12 @@ namespace PRParser
 			{
 				MessageBox.Show(exc.Message,"Error Saving File");
 				buttonClicked = false;
+			}
+			finally
+			{
+				// Closes the report on every path, so that a failed save leaves it unlocked
+				if (NewFileStreamWriter != null)
+					NewFileStreamWriter.Close();
 			}
 			return buttonClicked;
 		}
@@ -3079,9 +3086,9 @@ namespace PRParser
 			{
 				TreeNode tNode = treeView1.Nodes[0];
 				string address;
-				string nodeTxt = treeView1.SelectedNode.Text;
-				// Only address leaves carry "times logged ->", so the root and user nodes are
-				// refused here.
+				string nodeTxt = treeView1.SelectedNode == null ? "" : treeView1.SelectedNode.Text;
+				// Only address leaves carry "times logged ->", so no node, the root and user
+				// nodes are refused here.
 				if (nodeTxt.IndexOf("times logged ->",0) == -1)
 				{
 					MessageBox.Show("Please select (highlight) a row with a valid IP address to resolve.",
@@ -3138,8 +3145,8 @@ namespace PRParser
 						{
 							treeView1.SelectedNode.Text = treeView1.SelectedNode.Text + 
 								" = " + hostNm;
-							// Every row whose column 1 contains the address text gets the name in
-							// column 4, and the scan keeps going after a hit. It stops at the
+							// Every row whose column 1 is the address gets the name in column 4,
+							// and the scan keeps going after a hit. It stops at the
 							// first null row or after 50000 rows. Only the selected node's text
 							// changes now; other leaves for the same address show the name once
 							// resolve-all rebuilds the tree.
@@ -3149,7 +3156,7 @@ namespace PRParser
 								{
 									break;
 								}
-								else if (enumIE.GetValue(a, 1).ToString().IndexOf(address) != -1)
+								else if (enumIE.GetValue(a, 1).ToString() == address)
 								{
 									enumIE.SetValue(hostNm, a, 4);
 								}
@@ -3476,9 +3483,9 @@ namespace PRParser
 		//*****************************************************************************
 		private void mnuPortQry2_Click(object sender, System.EventArgs e)
 		{
-			// The root and user nodes carry no address. User nodes fall out at the "-> " test
-			// below.
-			if (treeView1.SelectedNode.Text == null 
+			// No node, and the root and user nodes, carry no address. User nodes fall out at the
+			// "-> " test below.
+			if (treeView1.SelectedNode == null || treeView1.SelectedNode.Text == null 
                 || treeView1.SelectedNode.Text.StartsWith("<")
                 || treeView1.SelectedNode.Text == "Internet Explorer Usage by User")
 			{

@@ -760,11 +760,9 @@ namespace PRParser {
 
     /// <summary>
     /// Reads prparser.ini from iniDir into the shared frmMain arrays. The first line must be
-    /// exactly "Port Reporter Parser Settings", or nothing is loaded. Sections must appear in the
-    /// order tested below, which is the order WriteIni writes them. When a section's inner loop
-    /// stops at the next "[" header, that header is still in str and only the tests after it in
-    /// this pass can match it. A header for an earlier section at that point is skipped, because
-    /// the next pass reads a new line.
+    /// exactly "Port Reporter Parser Settings", or nothing is loaded. Sections may appear in any
+    /// order: when a section's inner loop stops at the next "[" header, that header is still in
+    /// str, and the next pass tests it again before it reads a new line.
     /// </summary>
     public void getIniData(string iniDir) {
       /* PRParser.ini contains six sections of interest; GOOD MODULES, SUSPICIOUS
@@ -781,7 +779,7 @@ namespace PRParser {
 
 
       int n, n2;
-      string s2, s3, str;
+      string s2, s3, str, lastHeader = null;
       int index, maxIndex;
       System.IO.StreamReader r = null;
 
@@ -804,8 +802,12 @@ namespace PRParser {
         }
         // read data from the file
         for (n = 0; n < 100000; n++) {
-          str = r.ReadLine();
+          // A section ends on the next header, which is tested again here unless no section
+          // took it on the last pass
+          if (!str.StartsWith("[") || str == lastHeader)
+            str = r.ReadLine();
           if (str == null) { break; }
+          lastHeader = str;
 
           if (str == "[GOOD MODULES]") {
             str = r.ReadLine();
@@ -827,13 +829,13 @@ namespace PRParser {
                 else
                   s2 = frmMain.goodMods[maxIndex];
                 frmMain.goodMods[maxIndex] = s2.TrimEnd(' ');
+                // maxIndex advances only past a stored entry, so blank and comment lines
+                // leave no empty slot
+                maxIndex = maxIndex + 1;
               }
 
               str = r.ReadLine();
               if (str == null) { break; }
-              // maxIndex advances on every line, including blank and comment lines that were
-              // skipped. Those slots keep whatever they held before.
-              maxIndex = maxIndex + 1;
             }
           }
 
@@ -841,11 +843,14 @@ namespace PRParser {
             str = r.ReadLine();
             if (str == null) { break; }
             maxIndex = 0;
-            // Same parsing as the good modules section, but into column 0 of the two-dimensional
-            // badMods array. Description columns are not set by this reader.
+            // Same parsing as the good modules section, but into the two-dimensional badMods
+            // array: the value before the first "," in column 0, the description after it in
+            // column 1, or "none" without one.
             while (!(str.StartsWith("["))) {
               if (str != "" && !(str.StartsWith(";"))) {   // don't add blank lines or comment lines
-                frmMain.badMods.SetValue(str,maxIndex,0);
+                index = str.IndexOf(",");
+                frmMain.badMods.SetValue(index == -1 ? str : str.Substring(0, index),maxIndex,0);
+                frmMain.badMods.SetValue(index == -1 ? "none" : str.Substring(index + 1),maxIndex,1);
 
                 s3 = frmMain.badMods.GetValue(maxIndex,0).ToString();
 
@@ -856,11 +861,11 @@ namespace PRParser {
                 else
                  s2 = frmMain.badMods.GetValue(maxIndex,0).ToString();
                 frmMain.badMods.SetValue(s2.TrimEnd(' '),maxIndex,0);
+                maxIndex = maxIndex + 1;
               }
 
               str = r.ReadLine();
               if (str == null) { break; }
-              maxIndex = maxIndex + 1;
             }
           }
 
@@ -868,11 +873,22 @@ namespace PRParser {
             str = r.ReadLine();
             if (str == null) { break; }
             maxIndex = 0;
-            // Ports are stored the same way: the whole cleaned line goes into column 0. Columns 1
-            // and 2 are left as they were.
+            // Ports take the form "port[,TCP|UDP][,description]": the port goes into column 0,
+            // the protocol into column 2 (TCP without one) and the description into column 1
+            // ("none" without one). A lone second field other than TCP or UDP is the description.
             while (!(str.StartsWith("["))) {
               if (str != "" && !(str.StartsWith(";"))) {   // don't add blank lines or comment lines
-                frmMain.badPorts.SetValue(str,maxIndex,0);
+                index = str.IndexOf(",");
+                s2 = index == -1 ? null : str.Substring(index + 1);
+                frmMain.badPorts.SetValue(index == -1 ? str : str.Substring(0, index),maxIndex,0);
+                n2 = s2 == null ? -1 : s2.IndexOf(",");
+                if (s2 == null || (n2 == -1 && s2.ToUpper() != "TCP" && s2.ToUpper() != "UDP")) {
+                  frmMain.badPorts.SetValue("TCP",maxIndex,2);
+                  frmMain.badPorts.SetValue(s2 == null ? "none" : s2,maxIndex,1);
+                } else {
+                  frmMain.badPorts.SetValue(n2 == -1 ? s2 : s2.Substring(0, n2),maxIndex,2);
+                  frmMain.badPorts.SetValue(n2 == -1 ? "none" : s2.Substring(n2 + 1),maxIndex,1);
+                }
 
                 s3 = frmMain.badPorts.GetValue(maxIndex,0).ToString();
 
@@ -883,11 +899,11 @@ namespace PRParser {
                 else
                   s2 = frmMain.badPorts.GetValue(maxIndex,0).ToString();
                 frmMain.badPorts.SetValue(s2.TrimEnd(' '),maxIndex,0);
+                maxIndex = maxIndex + 1;
               }
 
               str = r.ReadLine();
               if (str == null) { break; }
-              maxIndex = maxIndex + 1;
             }
           }
 
@@ -897,7 +913,9 @@ namespace PRParser {
             maxIndex = 0;
             while (!(str.StartsWith("["))) {
               if (str != "" && !(str.StartsWith(";"))) {   // don't add blank lines or comment lines
-                frmMain.badIPs.SetValue(str,maxIndex,0);
+                index = str.IndexOf(",");
+                frmMain.badIPs.SetValue(index == -1 ? str : str.Substring(0, index),maxIndex,0);
+                frmMain.badIPs.SetValue(index == -1 ? "none" : str.Substring(index + 1),maxIndex,1);
 
                 s3 = frmMain.badIPs.GetValue(maxIndex,0).ToString();
 
@@ -908,11 +926,11 @@ namespace PRParser {
                 else
                   s2 = frmMain.badIPs.GetValue(maxIndex,0).ToString();
                 frmMain.badIPs.SetValue(s2.TrimEnd(' '),maxIndex,0);
+                maxIndex = maxIndex + 1;
               }
 
               str = r.ReadLine();
               if (str == null) { break; }
-              maxIndex = maxIndex + 1;
             }
           }
 
@@ -922,7 +940,9 @@ namespace PRParser {
             maxIndex = 0;
             while (!(str.StartsWith("["))) {
               if (str != "" && !(str.StartsWith(";"))) {   // don't add blank lines or comment lines
-                frmMain.badUsers.SetValue(str,maxIndex,0);
+                index = str.IndexOf(",");
+                frmMain.badUsers.SetValue(index == -1 ? str : str.Substring(0, index),maxIndex,0);
+                frmMain.badUsers.SetValue(index == -1 ? "none" : str.Substring(index + 1),maxIndex,1);
 
                 s3 = frmMain.badUsers.GetValue(maxIndex,0).ToString();
 
@@ -933,11 +953,11 @@ namespace PRParser {
                 else
                   s2 = frmMain.badUsers.GetValue(maxIndex,0).ToString();
                 frmMain.badUsers.SetValue(s2.TrimEnd(' '),maxIndex,0);
+                maxIndex = maxIndex + 1;
               }
 
               str = r.ReadLine();
               if (str == null) { break; }
-              maxIndex = maxIndex + 1;
             }
           }
 
@@ -947,7 +967,9 @@ namespace PRParser {
             maxIndex = 0;
             while (!(str.StartsWith("["))) {
               if (str != "" && !(str.StartsWith(";"))) {   // don't add blank lines or comment lines
-                frmMain.badNames.SetValue(str,maxIndex,0);
+                index = str.IndexOf(",");
+                frmMain.badNames.SetValue(index == -1 ? str : str.Substring(0, index),maxIndex,0);
+                frmMain.badNames.SetValue(index == -1 ? "none" : str.Substring(index + 1),maxIndex,1);
 
                 s3 = frmMain.badNames.GetValue(maxIndex,0).ToString();
 
@@ -958,17 +980,17 @@ namespace PRParser {
                 else
                   s2 = frmMain.badNames.GetValue(maxIndex,0).ToString();
                 frmMain.badNames.SetValue(s2.TrimEnd(' '),maxIndex,0);
+                maxIndex = maxIndex + 1;
               }
 
               str = r.ReadLine();
               if (str == null) { break; }
-              maxIndex = maxIndex + 1;
             }
           }
         }
       } catch (Exception e) {
         // Errors are told apart by their message text. This assumes English framework messages;
-        // other exceptions fall through silently with nothing reported.
+        // other exceptions are reported with their own message.
         if (e.Message.StartsWith("Could not find file")) {
           string strMsg = "The prparser.ini file was not found. \nPRParser cannot load configuration settings.";
           string strTitle = "PRParser.ini file not found";
@@ -985,6 +1007,7 @@ namespace PRParser {
           System.Windows.Forms.MessageBox.Show(this, strMsg, strTitle, MyBoxButtons);
           return;
         }
+        System.Windows.Forms.MessageBox.Show(this, e.Message, "PRParser.ini read error", System.Windows.Forms.MessageBoxButtons.OK);
 
       } finally {
         // Closes the reader on every path, including the early return for a bad first line.
@@ -1042,7 +1065,7 @@ namespace PRParser {
           if (frmMain.badMods.GetValue(i,0) == null) { break; }
           if (frmMain.badMods.GetValue(i,0).ToString() != "rec-del-???") {
             // Reads column 1 as the description. A live row whose column 1 is null throws here,
-            // and the catch below ends the fill with the remaining grids left partly empty.
+            // and the catch below ends the fill and shows the error.
             ListViewItem lvw = new ListViewItem(frmMain.badMods.GetValue(i, 0).ToString().ToUpper());
             lvw.SubItems.Add(frmMain.badMods.GetValue(i,1).ToString());
             lstBadMods.Items.Add(lvw);
@@ -1100,6 +1123,7 @@ namespace PRParser {
         if (e.Message.StartsWith("Could not find file")) {
           return;
         }
+        System.Windows.Forms.MessageBox.Show(this, e.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK);
       }
     }
 
@@ -1423,6 +1447,7 @@ namespace PRParser {
       string BakName = frmMain.iniDir + @"\prparser.ini.old";
       int nRecCount;
       int n2;
+      System.IO.StreamWriter w = null;
 
       try {
 
@@ -1447,7 +1472,7 @@ namespace PRParser {
 
         /* Now create a new file using the original filename */
         System.IO.FileStream fs = new System.IO.FileStream(FileName, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
-        System.IO.StreamWriter w = new System.IO.StreamWriter(fs);
+        w = new System.IO.StreamWriter(fs);
         // FileMode.Create has already truncated the file, so seeking to the end is seeking to
         // position 0.
         w.BaseStream.Seek(0, System.IO.SeekOrigin.End);
@@ -1575,7 +1600,10 @@ namespace PRParser {
       } catch (Exception e1) {
         System.Windows.Forms.MessageBox.Show(e1.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK);
         bContinue = false;
-       }
+       } finally {
+        // Closes the new file on every path, so that a failed write leaves it unlocked
+        if (w != null) w.Close();
+      }
       return bContinue;
 
     }

@@ -199,7 +199,8 @@ namespace PRParser
                 // Lets the wait cursor paint before the long scan starts. The scan itself calls
                 // DoEvents throughout so the form stays responsive.
                 Application.DoEvents();
-                txtData.Text = this.logDetails;
+                // Shown with "\n" line breaks, as the scan expects
+                txtData.Text = this.logDetails.Replace("\r\n", "\n");
 
                 this.detailsIniData(this.txtData);
 
@@ -327,17 +328,32 @@ namespace PRParser
                                 intFindIndex = intMatchIndex + search2.Length + 1;
                                 k = intMatchIndex;
 
-                                // Look for beginning of path and load directory
-                                for (; txt[k] != ':'; k--)
+                                // Look for beginning of path and load directory, on this line
+                                for (; k > 0 && txt[k] != ':' && txt[k] != '\n'; k--)
                                 {
+                                }
+                                // A path without a drive has no folder to compare
+                                if (txt[k] != ':')
+                                {
+                                    continue;
                                 }
 
                                 intEndIndex = txt.IndexOf(" (", k);
+                                // A line without " (" ends the path at its line break, or at the
+                                // end of the text
+                                int intLineEnd = txt.IndexOf('\n', k);
+                                if (intLineEnd == -1)
+                                {
+                                    intLineEnd = txt.Length;
+                                }
+                                if (intEndIndex == -1 || intEndIndex > intLineEnd)
+                                {
+                                    intEndIndex = intLineEnd;
+                                }
                                 Application.DoEvents();
                                 // Starts one character before the colon to include the drive
-                                // letter and runs up to " (". For "C:\X\A.DLL (" with k at the
-                                // colon, this takes "C:\X\A.DLL". If no " (" follows, intEndIndex
-                                // is -1 and Substring throws.
+                                // letter and runs up to " (" or the end of the line. For
+                                // "C:\X\A.DLL (" with k at the colon, this takes "C:\X\A.DLL".
                                 filename = txt.Substring(k - 1, intEndIndex - k + 1).ToUpper();
 
                                 // See if we find legit pathname in load directory string
@@ -444,10 +460,8 @@ namespace PRParser
                     while (intFilenameIndex != -1)
                     {
                         // Looks for "<protocol> <port> ", with a trailing space so that port 80
-                        // does not also match 8080. The protocol comes from column 2 and is used
-                        // as stored; the log is upper-cased, so only an upper-case protocol can
-                        // match.
-                        intFilenameIndex = txt.ToUpper().IndexOf(mods + " " + strModule.ToUpper() + " ", intFindIndex);
+                        // does not also match 8080. Both sides are upper-cased.
+                        intFilenameIndex = txt.ToUpper().IndexOf(mods.ToUpper() + " " + strModule.ToUpper() + " ", intFindIndex);
 
                         if (intFilenameIndex != -1)
                         {
@@ -477,9 +491,8 @@ namespace PRParser
                     while (intFilenameIndex != -1)
                     {
                         Application.DoEvents();
-                        // A remote port appears as ":<port>" at the end of a line; "\r" requires
-                        // CRLF line endings in the text.
-                        intFilenameIndex = txt.ToUpper().IndexOf(":" + strModule.ToUpper() + "\r", intFindIndex);
+                        // A remote port appears as ":<port>" at the end of a line.
+                        intFilenameIndex = txt.ToUpper().IndexOf(":" + strModule.ToUpper() + "\n", intFindIndex);
 
                         if (intFilenameIndex != -1)
                         {
@@ -491,12 +504,11 @@ namespace PRParser
 
                             j = search.IndexOf("TCP");
 
-                            if (j == -1)
+                            if (j == -1 || mods.ToUpper() == "UDP")
                             {
                                 j = search.IndexOf("UDP");
-                                // TCP is checked first. A window that contains "TCP" never falls
-                                // through to the UDP test, so a UDP entry near TCP text is not
-                                // flagged.
+                                // A UDP entry is looked for whether or not "TCP" is in the window
+                                // too.
                                 if (j != -1 && mods.ToUpper() == "UDP")
                                 {
                                     found = true;
@@ -602,8 +614,7 @@ namespace PRParser
                     // Remove angle brackets
                     search3 = strModule.TrimStart(new[] { '<' });
                     // Strips surrounding angle brackets so "<name>" searches for "name". The
-                    // advance and the highlight still use the bracketed length, so the highlight
-                    // runs 2 characters longer than the name.
+                    // advance and the highlight use the name's length.
                     mods = search3.TrimEnd(new[] { '>' });
 
                     intFindIndex = 0;
@@ -616,9 +627,9 @@ namespace PRParser
                         if (intFilenameIndex != -1)
                         {
                             // Incremental start index
-                            intFindIndex = intFilenameIndex + strModule.Length;
+                            intFindIndex = intFilenameIndex + mods.Length;
                             txtData.Focus();
-                            txtData.Select(intFilenameIndex, strModule.Length);
+                            txtData.Select(intFilenameIndex, mods.Length);
                             txtData.SelectionColor = Color.Red;
 
                             if (rtbWarnings.Text.IndexOf("Warning: an \"interesting\" user account was used: " + strModule + "\n", 0) == -1)
@@ -672,7 +683,7 @@ namespace PRParser
 
         /// <summary>
         /// Called by the find dialog. Each call continues from the end of the previous hit, since
-        /// startInd persists. On no match it returns -1 and the next call starts from index -1.
+        /// startInd persists. On no match it returns -1 and the next call starts from the top.
         /// </summary>
         public int searchData(string fValue)
         {
@@ -708,8 +719,9 @@ namespace PRParser
                 {
                     MessageBox.Show(this, "Specified text was not found.", "Text not found", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-                    // Indicate result
-                    return startInd;
+                    // Indicate result, and search again from the top next time
+                    startInd = 0;
+                    return -1;
                 }
             }
             catch (Exception ex)

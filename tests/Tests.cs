@@ -155,6 +155,11 @@ namespace PRParser.Tests
 			Equal(System.Drawing.Color.Red, UI(() => Get<TextBox>(details, "tbUserContext").ForeColor), "colour of the account");
 			Equal("Warning: an \"interesting\" user account was used: CONTOSO\\EVIL\n  Description: evil account\n\n",
 				UI(() => Get<RichTextBox>(details, "rtbWarnings").Text), "warnings");
+			Click(details, "button1");
+			WaitUntil("the details to close", () => !details.Visible);
+			// netbus.exe talks to 10.9.9.9 on the listed TCP port 12345
+			details = DoubleClickRow(19);
+			Check(UI(() => Get<RichTextBox>(details, "rtbWarnings").Text).Contains("Warning: TCP Port 12345 was communicating with this system\n"), "port warning");
 		}
 
 		static frmIniMaint OpenSettings(int tab)
@@ -191,6 +196,18 @@ namespace PRParser.Tests
 			Equal("Changes Saved", Answer("OK"), "message on closing");
 			WaitUntil("the settings to close", () => !settings.Visible);
 			return File.ReadAllLines(Path.Combine(WorkDir, "prparser.ini"));
+		}
+
+		public static void AddKnownGoodModule()
+		{
+			CancelFile();
+			frmIniMaint settings = OpenSettings(0);
+			Click(settings, "btnAddGoodMods");
+			Form dialog = WaitForm<frmAddGoodMods>();
+			SetText(dialog, "txtGoodMod", "l:\\windows\\system32\\kernel32.dll");
+			Click(dialog, "btnSave");
+			WaitUntil("the dialog to close", () => !dialog.Visible);
+			Check(CloseSettings(settings, "button1").Contains("L:\\WINDOWS\\SYSTEM32\\KERNEL32.DLL"), "the module is in prparser.ini");
 		}
 
 		public static void AddModuleToLookFor()
@@ -387,6 +404,15 @@ namespace PRParser.Tests
 			ChooseFile(report);
 			Equal("Data Saved", Answer("OK"), "message after saving");
 			Check(File.ReadAllLines(report).Contains("TCP,135,10,50%"), "the report holds the port ranks");
+
+			// The address menus of the Internet Explorer tree with no node selected
+			TreeView tree = Get<TreeView>(experts, "treeView1");
+			WaitUntil("the tree filled", () => tree.Nodes.Count == 1);
+			UI(() => tree.SelectedNode = null);
+			// PortQry opens nothing without an address, so its click runs to its end here
+			UI(() => Get<MenuItem>(experts, "mnuPortQry2").PerformClick());
+			Click(experts, "mnuResolveIP");
+			Equal("No valid IP address to resolve", Answer("OK"), "message without a selected address");
 		}
 
 		// The analysis lists show their rank order until a header is clicked, however long they are
@@ -427,6 +453,15 @@ namespace PRParser.Tests
 			WaitUntil("the first occurrence selected", () => text.SelectionStart == content.IndexOf("NETBUS") && text.SelectionLength == 6);
 			Click(find, "btnFindNext");
 			WaitUntil("the next occurrence selected", () => text.SelectionStart == content.IndexOf("NETBUS", content.IndexOf("NETBUS") + 6));
+			Click(find, "btnFindNext");
+			Equal("Text not found", Answer("OK"), "message when nothing further matches");
+			Click(find, "btnFindNext");
+			WaitUntil("the search starting again from the top", () => text.SelectionStart == content.IndexOf("NETBUS"));
+
+			// \SystemRoot\System32\ntdll.dll names no drive, and the netbus.exe entry talks to
+			// 10.9.9.9 on the listed TCP port 12345
+			string warnings = UI(() => Get<RichTextBox>(initLog, "rtbWarnings").Text);
+			Check(!warnings.Contains("NTDLL.DLL") && warnings.Contains("Warning: TCP Port 12345 was communicating with this system\n"), "warnings: " + warnings);
 		}
 
 		// The status bar paints its progress panel as a bar filled to Value's share of
