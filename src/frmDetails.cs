@@ -305,85 +305,81 @@ namespace PRParser
         /// </summary>
         private int parseData(bool applyIni)
         {
-            int num;
-            int num2;
-            int num3;
-            int num4;
-            string str = null;
-            string str2 = null;
+            int pos;
+            int start;
+            int end;
+            string field = null;
             MessageBoxButtons buttons;
             string text;
-            string str5;
+            string caption;
             try
             {
-                num3 = this.logDetails.IndexOf("Log entry below recorded at:");
-                num4 = this.logDetails.IndexOf("=");
-                num = 0;
+                start = this.logDetails.IndexOf("Log entry below recorded at:");
+                end = this.logDetails.IndexOf("=");
                 Application.DoEvents();
-                // The marker "Log entry below recorded at:" is 28 characters, so 0x1d (29) also
-                // skips the one character after it. The date runs up to the first '=' and its
+                // The marker "Log entry below recorded at:" is 28 characters, so 29 also skips
+                // the one character after it. The date runs up to the first '=' and its
                 // commas become spaces.
-                for (num2 = num3 + 0x1d; num2 < num4; num2++)
+                for (pos = start + 29; pos < end; pos++)
                 {
-                    if (this.logDetails[num2] == ',')
+                    if (this.logDetails[pos] == ',')
                     {
-                        str = str + ' ';
+                        field = field + ' ';
                     }
                     else
                     {
-                        str = str + this.logDetails[num2];
+                        field = field + this.logDetails[pos];
                     }
-                    num++;
                 }
-                this.tbLogDate.Text = str;
-                num2 = this.logDetails.IndexOf("Process ID:");
-                num4 = this.logDetails.IndexOf("(");
+                this.tbLogDate.Text = field;
+                pos = this.logDetails.IndexOf("Process ID:");
+                end = this.logDetails.IndexOf("(");
                 // "Process ID:" is 11 characters; 12 also skips the following space. The ID ends
                 // at the first '(' in the whole entry.
-                num2 += 12;
-                str = null;
-                while (num2 < num4)
+                pos += 12;
+                field = null;
+                while (pos < end)
                 {
-                    str = str + this.logDetails[num2];
-                    num2++;
+                    field = field + this.logDetails[pos];
+                    pos++;
                 }
-                this.LogProcID.Text = str;
+                this.LogProcID.Text = field;
                 // The process name is whatever lies between that first '(' and the first ')'.
-                num3 = num4;
-                num4 = this.logDetails.IndexOf(")");
-                str = null;
-                for (num2 = num3 + 1; num2 < num4; num2++)
+                start = end;
+                end = this.logDetails.IndexOf(")");
+                field = null;
+                for (pos = start + 1; pos < end; pos++)
                 {
-                    str = str + this.logDetails[num2];
+                    field = field + this.logDetails[pos];
                 }
-                this.LogProcName.Text = str;
-                num3 = this.logDetails.IndexOf("User context:");
+                this.LogProcName.Text = field;
+                start = this.logDetails.IndexOf("User context:");
                 Application.DoEvents();
                 // A marker at index 0 is treated as absent. 14 is the length of "User context:"
                 // plus one space, and the value runs to the next '\n'.
-                if (num3 > 0)
+                if (start > 0)
                 {
-                    str = null;
-                    num2 = num3 + 14;
-                    while (this.logDetails[num2] != '\n')
+                    field = null;
+                    pos = start + 14;
+                    while (this.logDetails[pos] != '\n')
                     {
-                        str = str + this.logDetails[num2];
-                        num2++;
+                        field = field + this.logDetails[pos];
+                        pos++;
                     }
-                    this.tbUserContext.Text = str.ToUpper();
+                    this.tbUserContext.Text = field.ToUpper();
                 }
                 // Finds where the detail text starts by trying these markers in order. The first
                 // one present wins.
-                num3 = this.logDetails.IndexOf("Service Name:");
-                if (num3 < 0)
+                start = this.logDetails.IndexOf("Service Name:");
+                if (start < 0)
                 {
-                    num3 = this.logDetails.IndexOf("Process doesn't appear to be a service");
-                    if (num3 < 0)
+                    start = this.logDetails.IndexOf("Process doesn't appear to be a service");
+                    if (start < 0)
                     {
-                        num3 = this.logDetails.IndexOf("System Idle Process");
-                        if (num3 < 0)
+                        start = this.logDetails.IndexOf("System Idle Process");
+                        if (start < 0)
                         {
-                            num3 = this.logDetails.IndexOf("System Process");
+                            start = this.logDetails.IndexOf("System Process");
                         }
                     }
                 }
@@ -394,42 +390,37 @@ namespace PRParser
                 if (index != -1)
                 {
                     index += 8;
-                    str2 = this.logDetails.Insert(index, "    ");
-                    this.logDetails = str2;
+                    this.logDetails = this.logDetails.Insert(index, "    ");
                     while (index != -1)
                     {
-                        str2 = null;
                         index = this.logDetails.IndexOf("0.0.0.0 \tLISTENING");
                         if (index < 0)
                         {
                             break;
                         }
                         index += 7;
-                        str2 = this.logDetails.Insert(index, "         ");
-                        this.logDetails = str2;
+                        this.logDetails = this.logDetails.Insert(index, "         ");
                     }
                     index = 0;
                     while (index != -1)
                     {
-                        str2 = null;
                         index = this.logDetails.IndexOf("0.0.0.0 \t\t\t *:*");
                         if (index < 0)
                         {
                             break;
                         }
                         index += 7;
-                        str2 = this.logDetails.Insert(index, "      ");
-                        this.logDetails = str2;
+                        this.logDetails = this.logDetails.Insert(index, "      ");
                     }
                 }
-                str = null;
+                field = null;
                 // The detail text runs from the chosen marker to the end of the entry. It is
                 // uppercased, and every later Find uppercases its search text to match.
-                for (num2 = num3; num2 < this.logDetails.Length; num2++)
+                for (pos = start; pos < this.logDetails.Length; pos++)
                 {
-                    str = str + this.logDetails[num2];
+                    field = field + this.logDetails[pos];
                 }
-                this.txtData.Text = str.ToUpper();
+                this.txtData.Text = field.ToUpper();
                 // Watch-list checks run only when frmMain.applyIni is set.
                 if (frmMain.applyIni)
                 {
@@ -440,9 +431,9 @@ namespace PRParser
             catch (Exception)
             {
                 text = "An error occurred while parsing the data";
-                str5 = "Parsing error";
+                caption = "Parsing error";
                 buttons = MessageBoxButtons.OK;
-                MessageBox.Show(this, text, str5, buttons);
+                MessageBox.Show(this, text, caption, buttons);
                 return 1;
             }
         }
@@ -474,9 +465,9 @@ namespace PRParser
             catch (Exception)
             {
                 string text = "An error occurred while searching for the process.";
-                string str2 = "Search error";
+                string caption = "Search error";
                 MessageBoxButtons buttons = MessageBoxButtons.OK;
-                MessageBox.Show(this, text, str2, buttons);
+                MessageBox.Show(this, text, caption, buttons);
             }
         }
 
@@ -486,7 +477,7 @@ namespace PRParser
             ProcessStartInfo info;
             MessageBoxButtons buttons;
             string text;
-            string str3;
+            string caption;
             try
             {
                 // The name is sent twice, in Queryc and in Query.
@@ -498,9 +489,9 @@ namespace PRParser
             catch (Exception)
             {
                 text = "An error occurred while consulting microsoft.com";
-                str3 = "Web search error";
+                caption = "Web search error";
                 buttons = MessageBoxButtons.OK;
-                MessageBox.Show(this, text, str3, buttons);
+                MessageBox.Show(this, text, caption, buttons);
             }
         }
 
@@ -524,9 +515,9 @@ namespace PRParser
             catch (Exception)
             {
                 string text = "An error occurred while copying the data";
-                string str2 = "Copy error";
+                string caption = "Copy error";
                 MessageBoxButtons buttons = MessageBoxButtons.OK;
-                MessageBox.Show(this, text, str2, buttons);
+                MessageBox.Show(this, text, caption, buttons);
             }
         }
 
@@ -537,103 +528,102 @@ namespace PRParser
         /// </summary>
         private void detailsIniData(RichTextBox txtData)
         {
-            bool flag = false;
+            bool protocolMatch = false;
             char[] anyOf = new char[] { '%' };
-            string str7;
+            string message;
             MessageBoxButtons buttons;
-            string str10;
+            string caption;
             try
             {
-                string str;
-                string str2;
-                string str3;
-                string str4;
-                string str5;
-                string str6;
-                int num;
-                int num5;
+                string entry;
+                string fileName;
+                string window;
+                string expectedPath;
+                string stored;
+                string relativePath;
+                int lastSlash;
+                int pos;
                 string text;
-                int num2 = 0;
-                // Reads at most 0xc350 (50000) good-module entries. The first null entry ends the
-                // list.
-                while (num2 < 0xc350)
+                int i = 0;
+                // Reads at most the 50000 good-module entries that the array holds. The first null
+                // entry ends the list.
+                while (i < frmMain.goodMods.Length)
                 {
                     Application.DoEvents();
-                    str = frmMain.goodMods[num2];
-                    str5 = frmMain.goodMods[num2];
-                    if (str5 == null)
+                    entry = frmMain.goodMods[i];
+                    stored = frmMain.goodMods[i];
+                    if (stored == null)
                     {
                         break;
                     }
                     // A leading %VAR% is replaced by the matching frmMain folder. IndexOfAny
                     // starting at 1 finds the closing '%'. For example, "%WINDIR%\SYSTEM32\A.DLL"
                     // becomes frmMain.windir + "\SYSTEM32\A.DLL".
-                    if (str5.ToUpper().StartsWith("%WINDIR%"))
+                    if (stored.ToUpper().StartsWith("%WINDIR%"))
                     {
-                        str6 = str5.Substring(str5.IndexOfAny(anyOf, 1) + 1);
-                        str = frmMain.windir + str6;
+                        relativePath = stored.Substring(stored.IndexOfAny(anyOf, 1) + 1);
+                        entry = frmMain.windir + relativePath;
                     }
-                    else if (str5.ToUpper().StartsWith("%SYSTEMROOT%"))
+                    else if (stored.ToUpper().StartsWith("%SYSTEMROOT%"))
                     {
-                        str6 = str5.Substring(str5.IndexOfAny(anyOf, 1) + 1);
-                        str = frmMain.SystemRoot + str6;
+                        relativePath = stored.Substring(stored.IndexOfAny(anyOf, 1) + 1);
+                        entry = frmMain.SystemRoot + relativePath;
                     }
-                    else if (str5.ToUpper().StartsWith("%PROGRAMFILES%"))
+                    else if (stored.ToUpper().StartsWith("%PROGRAMFILES%"))
                     {
-                        str6 = str5.Substring(str5.IndexOfAny(anyOf, 1) + 1);
-                        str = frmMain.ProgramFiles + str6;
+                        relativePath = stored.Substring(stored.IndexOfAny(anyOf, 1) + 1);
+                        entry = frmMain.ProgramFiles + relativePath;
                     }
-                    else if (str5.ToUpper().StartsWith("%SYSTEMDRIVE%"))
+                    else if (stored.ToUpper().StartsWith("%SYSTEMDRIVE%"))
                     {
-                        str6 = str5.Substring(str5.IndexOfAny(anyOf, 1) + 1);
-                        str = frmMain.SystemDrive + str6;
+                        relativePath = stored.Substring(stored.IndexOfAny(anyOf, 1) + 1);
+                        entry = frmMain.SystemDrive + relativePath;
                     }
-                    if (str == null)
+                    if (entry == null)
                     {
                         break;
                     }
-                    int length = str.Length;
+                    int length = entry.Length;
                     // An entry shorter than 4 characters ends the whole good-module scan, as does
                     // a null one.
                     if (length < 4)
                     {
                         break;
                     }
-                    num = str.LastIndexOf(@"\");
-                    if (num != -1)
+                    lastSlash = entry.LastIndexOf(@"\");
+                    if (lastSlash != -1)
                     {
-                        str2 = str.Substring(num + 1);
-                        int num4 = str2.Length;
+                        fileName = entry.Substring(lastSlash + 1);
+                        int nameLength = fileName.Length;
                         // Looks only for the first "\FILE" occurrence in the detail text. It walks
                         // back to the ':' of that path's drive and takes a 510-character window
                         // starting at the drive letter.
-                        num5 = txtData.Find(@"\" + str2.ToUpper());
-                        if (num5 != -1)
+                        pos = txtData.Find(@"\" + fileName.ToUpper());
+                        if (pos != -1)
                         {
-                            int index = num5;
+                            int index = pos;
                             while (this.txtData.Text[index] != ':')
                             {
                                 index--;
                             }
                             Application.DoEvents();
                             txtData.Select(index - 1, 510);
-                            str3 = txtData.SelectedText.ToUpper();
-                            str4 = str.ToUpper();
+                            window = txtData.SelectedText.ToUpper();
+                            expectedPath = entry.ToUpper();
                             // A window that begins at a section separator ends the scan.
-                            if (str3.StartsWith("\n==="))
+                            if (window.StartsWith("\n==="))
                             {
                                 break;
                             }
                             // If the full expected path is not in the window, the module was
                             // loaded from somewhere else. The file name, after its backslash, is
                             // coloured red.
-                            int num7 = str3.IndexOf(str4);
-                            if (num7 == -1)
+                            if (window.IndexOf(expectedPath) == -1)
                             {
                                 this.txtData.Focus();
-                                txtData.Select(num5 + 1, num4);
+                                txtData.Select(pos + 1, nameLength);
                                 txtData.SelectionColor = Color.Red;
-                                this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: " + str2 + " was loaded from the wrong directory\n\n";
+                                this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: " + fileName + " was loaded from the wrong directory\n\n";
                                 txtData.Select(0, 0);
                             }
                             else
@@ -642,181 +632,180 @@ namespace PRParser
                             }
                         }
                     }
-                    num2++;
+                    i++;
                 }
                 Application.DoEvents();
                 // The number of rows is taken as the number of leading non-null entries in column
                 // 0. Column 1 holds the description.
-                int num9 = 0;
-                while (frmMain.badMods.GetValue(num9, 0) != null)
+                int modCount = 0;
+                while (frmMain.badMods.GetValue(modCount, 0) != null)
                 {
-                    num9++;
+                    modCount++;
                 }
-                num2 = 0;
-                while (num2 < num9)
+                i = 0;
+                while (i < modCount)
                 {
                     Application.DoEvents();
-                    str = frmMain.badMods.GetValue(num2, 0).ToString();
-                    if ((str == null) || (this.LogProcName.Text == ""))
+                    entry = frmMain.badMods.GetValue(i, 0).ToString();
+                    if ((entry == null) || (this.LogProcName.Text == ""))
                     {
                         break;
                     }
                     // The running process name is compared with each bad-module name, ignoring
                     // case.
-                    if (this.LogProcName.Text.ToUpper() == str.ToUpper())
+                    if (this.LogProcName.Text.ToUpper() == entry.ToUpper())
                     {
                         this.LogProcName.ForeColor = Color.Red;
-                        this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: " + str + " was found running on the local system\n";
-                        this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badMods.GetValue(num2, 1).ToString() + "\n\n";
-                        new ToolTip().SetToolTip(this.LogProcName, "Description: " + frmMain.badMods.GetValue(num2, 1).ToString() + "\nright-click for options");
+                        this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: " + entry + " was found running on the local system\n";
+                        this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badMods.GetValue(i, 1).ToString() + "\n\n";
+                        new ToolTip().SetToolTip(this.LogProcName, "Description: " + frmMain.badMods.GetValue(i, 1).ToString() + "\nright-click for options");
                     }
-                    num2++;
+                    i++;
                 }
                 Application.DoEvents();
-                num2 = 0;
-                while (num2 < num9)
+                i = 0;
+                while (i < modCount)
                 {
                     Application.DoEvents();
-                    str = frmMain.badMods.GetValue(num2, 0).ToString();
-                    if (str == null)
+                    entry = frmMain.badMods.GetValue(i, 0).ToString();
+                    if (entry == null)
                     {
                         break;
                     }
                     // A second pass flags bad-module names that appear as "\NAME" anywhere in the
                     // detail text, i.e. loaded modules.
-                    num5 = txtData.Find(@"\" + str.ToUpper());
-                    if (num5 != -1)
+                    pos = txtData.Find(@"\" + entry.ToUpper());
+                    if (pos != -1)
                     {
                         this.txtData.Focus();
-                        txtData.Select(num5 + 1, str.Length);
+                        txtData.Select(pos + 1, entry.Length);
                         txtData.SelectionColor = Color.Red;
-                        this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: " + str + " was found loaded on the system\n";
-                        this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badMods.GetValue(num2, 1).ToString() + "\n\n";
+                        this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: " + entry + " was found loaded on the system\n";
+                        this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badMods.GetValue(i, 1).ToString() + "\n\n";
                         txtData.Select(0, 0);
                     }
-                    num2++;
+                    i++;
                 }
                 Application.DoEvents();
-                int num11 = 0;
-                while (frmMain.badPorts.GetValue(num11, 0) != null)
+                int portCount = 0;
+                while (frmMain.badPorts.GetValue(portCount, 0) != null)
                 {
-                    num11++;
+                    portCount++;
                 }
-                num2 = 0;
-                while (num2 < num11)
+                i = 0;
+                while (i < portCount)
                 {
                     Application.DoEvents();
-                    flag = false;
-                    str = frmMain.badPorts.GetValue(num2, 0).ToString();
-                    str4 = frmMain.badPorts.GetValue(num2, 2).ToString();
-                    if (str == null)
+                    protocolMatch = false;
+                    entry = frmMain.badPorts.GetValue(i, 0).ToString();
+                    string protocol = frmMain.badPorts.GetValue(i, 2).ToString();
+                    if (entry == null)
                     {
                         break;
                     }
                     // Bound port: matches "PROTO PORT " with its spaces. The highlight length
-                    // str.Length + 4 covers a 3-letter protocol, the space and the port, for
+                    // entry.Length + 4 covers a 3-letter protocol, the space and the port, for
                     // example "TCP 445" gives 3 + 4 = 7.
-                    num5 = txtData.Find(str4 + " " + str.ToUpper() + " ");
-                    if (num5 != -1)
+                    pos = txtData.Find(protocol + " " + entry.ToUpper() + " ");
+                    if (pos != -1)
                     {
                         this.txtData.Focus();
-                        txtData.Select(num5, str.Length + 4);
+                        txtData.Select(pos, entry.Length + 4);
                         txtData.SelectionColor = Color.Red;
-                        this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: " + str4 + " Port " + str + " was bound on the local system\n";
-                        this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badPorts.GetValue(num2, 1).ToString() + "\n\n";
+                        this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: " + protocol + " Port " + entry + " was bound on the local system\n";
+                        this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badPorts.GetValue(i, 1).ToString() + "\n\n";
                         txtData.Select(0, 0);
                     }
                     // Remote port: matches ":PORT" at the end of a line, whose break in the details
                     // text is "\n", and looks back 60 characters for the entry's protocol.
-                    num5 = txtData.Find(":" + str.ToUpper() + "\n");
-                    if (num5 != -1)
+                    pos = txtData.Find(":" + entry.ToUpper() + "\n");
+                    if (pos != -1)
                     {
                         // The 60-character look-back starts before the match, so it depends on the
                         // match lying at least 60 characters into the text.
-                        txtData.Select(num5 - 60, 60);
+                        txtData.Select(pos - 60, 60);
                         text = txtData.SelectedText;
-                        int num12 = text.IndexOf("TCP");
-                        if (num12 == -1 || str4.ToUpper() == "UDP")
+                        int protocolPos = text.IndexOf("TCP");
+                        if (protocolPos == -1 || protocol.ToUpper() == "UDP")
                         {
-                            num12 = text.IndexOf("UDP");
-                            if ((num12 != -1) && (str4.ToUpper() == "UDP"))
+                            protocolPos = text.IndexOf("UDP");
+                            if ((protocolPos != -1) && (protocol.ToUpper() == "UDP"))
                             {
-                                flag = true;
+                                protocolMatch = true;
                             }
                         }
-                        else if (str4.ToUpper() == "TCP")
+                        else if (protocol.ToUpper() == "TCP")
                         {
-                            flag = true;
+                            protocolMatch = true;
                         }
-                        if (flag)
+                        if (protocolMatch)
                         {
                             this.txtData.Focus();
-                            txtData.Select(num5 + 1, str.Length);
+                            txtData.Select(pos + 1, entry.Length);
                             txtData.SelectionColor = Color.Red;
-                            this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: " + str4 + " Port " + str + " was communicating with this system\n";
-                            this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badPorts.GetValue(num2, 1).ToString() + "\n\n";
+                            this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: " + protocol + " Port " + entry + " was communicating with this system\n";
+                            this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badPorts.GetValue(i, 1).ToString() + "\n\n";
                         }
                         txtData.Select(0, 0);
                     }
-                    num2++;
+                    i++;
                 }
                 Application.DoEvents();
-                int num13 = 0;
-                while (frmMain.badIPs.GetValue(num13, 0) != null)
+                int ipCount = 0;
+                while (frmMain.badIPs.GetValue(ipCount, 0) != null)
                 {
-                    num13++;
+                    ipCount++;
                 }
-                num2 = 0;
-                while (num2 < num13)
+                i = 0;
+                while (i < ipCount)
                 {
                     Application.DoEvents();
-                    str = frmMain.badIPs.GetValue(num2, 0).ToString();
-                    if (str == null)
+                    entry = frmMain.badIPs.GetValue(i, 0).ToString();
+                    if (entry == null)
                     {
                         break;
                     }
                     // IP entries are matched as plain substrings of the detail text.
-                    num5 = txtData.Find(str.ToUpper());
-                    if (num5 != -1)
+                    pos = txtData.Find(entry.ToUpper());
+                    if (pos != -1)
                     {
                         this.txtData.Focus();
-                        txtData.Select(num5, str.Length);
+                        txtData.Select(pos, entry.Length);
                         txtData.SelectionColor = Color.Red;
-                        this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: IP address " + str + " was communicating with the system\n";
-                        this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badIPs.GetValue(num2, 1).ToString() + "\n\n";
+                        this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: IP address " + entry + " was communicating with the system\n";
+                        this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badIPs.GetValue(i, 1).ToString() + "\n\n";
                         txtData.Select(0, 0);
                     }
-                    num2++;
+                    i++;
                 }
                 Application.DoEvents();
-                num13 = 0;
-                while (frmMain.badUsers.GetValue(num13, 0) != null)
+                int userCount = 0;
+                while (frmMain.badUsers.GetValue(userCount, 0) != null)
                 {
-                    num13++;
+                    userCount++;
                 }
-                for (num2 = 0; num2 < num13; num2++)
+                for (i = 0; i < userCount; i++)
                 {
                     Application.DoEvents();
-                    str = frmMain.badUsers.GetValue(num2, 0).ToString();
-                    if ((str == null) || (this.tbUserContext.Text == null))
+                    entry = frmMain.badUsers.GetValue(i, 0).ToString();
+                    if ((entry == null) || (this.tbUserContext.Text == null))
                     {
                         break;
                     }
                     // User entries may be wrapped in <...>. The brackets are stripped and the rest
                     // is compared with the user context, ignoring case. An empty context never
                     // matches.
-                    string s = str.ToUpper();
+                    string s = entry.ToUpper();
                     anyOf = new char[] { '<' };
-                    str2 = s.TrimStart(anyOf);
-                    string str12 = str2;
+                    string account = s.TrimStart(anyOf);
                     anyOf = new char[] { '>' };
-                    str3 = str12.TrimEnd(anyOf);
-                    if ((this.tbUserContext.Text.ToUpper() == str3) && (this.tbUserContext.Text != ""))
+                    account = account.TrimEnd(anyOf);
+                    if ((this.tbUserContext.Text.ToUpper() == account) && (this.tbUserContext.Text != ""))
                     {
                         this.tbUserContext.ForeColor = Color.Red;
-                        this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: an \"interesting\" user account was used: " + str + "\n";
-                        this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badUsers.GetValue(num2, 1).ToString() + "\n\n";
-                        new ToolTip().SetToolTip(this.tbUserContext, "Description: " + frmMain.badUsers.GetValue(num2, 1).ToString());
+                        this.rtbWarnings.Text = this.rtbWarnings.Text + "Warning: an \"interesting\" user account was used: " + entry + "\n";
+                        this.rtbWarnings.Text = this.rtbWarnings.Text + "  Description: " + frmMain.badUsers.GetValue(i, 1).ToString() + "\n\n";
+                        new ToolTip().SetToolTip(this.tbUserContext, "Description: " + frmMain.badUsers.GetValue(i, 1).ToString());
                     }
                 }
                 Application.DoEvents();
@@ -827,10 +816,10 @@ namespace PRParser
                 // checks silently, keeping the warnings added so far.
                 if (exception.Message.IndexOf("Object reference not set to an instance of an object", 0) != -1)
                 {
-                    str7 = "An error occurred while parsing the data";
-                    str10 = "Parsing error";
+                    message = "An error occurred while parsing the data";
+                    caption = "Parsing error";
                     buttons = MessageBoxButtons.OK;
-                    MessageBox.Show(this, str7, str10, buttons);
+                    MessageBox.Show(this, message, caption, buttons);
                 }
             }
         }
@@ -842,12 +831,12 @@ namespace PRParser
         /// </summary>
         private int GoToLineAndColumn(RichTextBox RTB, int Line, int Column)
         {
-            int num = 0;
+            int offset = 0;
             for (int i = 0; (i < (Line - 1)) && (i < RTB.Lines.Length); i++)
             {
-                num += RTB.Lines[i].Length + 1;
+                offset += RTB.Lines[i].Length + 1;
             }
-            return (num + Column);
+            return (offset + Column);
         }
 
         private void menuItem1_Click(object sender, EventArgs e)
@@ -874,9 +863,9 @@ namespace PRParser
             catch (Exception)
             {
                 string text = "An error occurred while searching for the process.";
-                string str2 = "Search error";
+                string caption = "Search error";
                 MessageBoxButtons buttons = MessageBoxButtons.OK;
-                MessageBox.Show(this, text, str2, buttons);
+                MessageBox.Show(this, text, caption, buttons);
             }
         }
     }
