@@ -964,8 +964,7 @@ namespace PRParser
 								// Replace rewrites every occurrence of the original text in the
 								// whole row, not only the date and time fields. A short value such
 								// as "1" can therefore also change other fields that contain it.
-								string row2 = row.Replace( origDate, date);
-								row = row2.Replace( origTime, time);
+								row = row.Replace( origDate, date).Replace( origTime, time);
 							}
 
 							myCnt1=0;
@@ -986,8 +985,7 @@ namespace PRParser
 
 							if( myCnt1 != -1 )
 							{
-								string row2 = row.Insert(myCnt1, ",");
-								row = row2;
+								row = row.Insert(myCnt1, ",");
 							}
 
 							data.Rows.Add(CopyRowData(row.Split(','),data.NewRow()));
@@ -1482,13 +1480,13 @@ namespace PRParser
 			string rowData;
 			int		rowVal;
 			int		colVal;
-			int     num=0;
+			int     endCol=0;
 
 			try
 			{
 
 				pt = dataGrid1.PointToClient(this.rightMouseDownPoint);
-				num=0;
+				endCol=0;
 				rowVal = dataGrid1.HitTest(pt).Row;
 				colVal = dataGrid1.HitTest(pt).Column;
 				dataGrid1.CurrentRowIndex = rowVal;
@@ -1505,13 +1503,13 @@ namespace PRParser
 					// copies columns 1 to 8. Exactly 10 columns is refused.
 					if (data.Columns.Count > 10)
 					{
-						num=12;
+						endCol=12;
 					}
 					else		// 11 and/or 12 should already be disabled for this online log version
 					{
 						if (data.Columns.Count < 10)
 						{
-							num=9;
+							endCol=9;
 						}
 						else
 						{
@@ -1530,11 +1528,11 @@ namespace PRParser
 							break;
 						}
 
-						for(colVal=1; colVal<num; colVal++)
+						for(colVal=1; colVal<endCol; colVal++)
 						{
 							txtCopy.Text = txtCopy.Text  + dataGrid1[rowVal, colVal].ToString();
  
-							if(colVal < (num - 1))
+							if(colVal < (endCol - 1))
 							{
 								txtCopy.Text = txtCopy.Text + ",";
 							}
@@ -2530,20 +2528,20 @@ namespace PRParser
 				{
 					// EndEdit commits the values that findBadRows wrote through the grid indexer,
 					// so the filter applied below sees them.
-					DataRowView ggg = jointView[i];
-					ggg.EndEdit();
+					DataRowView rowView = jointView[i];
+					rowView.EndEdit();
 				}
 
-				string nullVal;
-				string str1 = null;
+				string badCol;
+				string badVal = null;
 
 				//sort bad rows based on the BAD column value
-				nullVal = "BAD";
+				badCol = "BAD";
 				// findBadRows writes -99 into BAD. The filter compares it as a quoted string and
 				// relies on DataView converting the string to the Int32 column type.
-				str1 = "-99";
+				badVal = "-99";
 
-				jointView.RowFilter = nullVal + " = '" + str1 + "'";
+				jointView.RowFilter = badCol + " = '" + badVal + "'";
 				dataGrid1.Refresh();
 
 				lblFilter.Text = "Data filtered: " + "\"interesting data\" only" + 
@@ -2994,15 +2992,13 @@ namespace PRParser
 					// While newLog is true, cells paint with the default colours. The flag is set
 					// on load and cleared when criteria are applied, so a new log is not coloured
 					// using the earlier matches.
-					bool newringLog = newLog;
-
-					if( newringLog == true)
+					if( newLog == true)
 						return;
 
-					object object1 = this.GetColumnValueAtRow(source, rowNum);
-					if (object1 != null)
+					object cellValue = this.GetColumnValueAtRow(source, rowNum);
+					if (cellValue != null)
 					{
-						string pv = (string)object1;
+						string pv = (string)cellValue;
 
 						int cnt1, cnt2, cnt3, cnt4, cnt5;
 
@@ -3016,7 +3012,7 @@ namespace PRParser
 
 						for(int t=0;t<50000;t++)
 						{
-							string badMod, badPort, badIP, badUser, badName, badTemp = null;
+							string badMod, badPort, badIP, badUser, badName, badProt = null;
 
 							if( bCancel )
 								Application.Exit();
@@ -3029,12 +3025,12 @@ namespace PRParser
 							if(t < cnt2)
 							{
 								badPort = badPorts.GetValue(t,0).ToString();
-								badTemp = badPorts.GetValue(t,2).ToString();
+								badProt = badPorts.GetValue(t,2).ToString();
 							}
 							else
 							{
 								badPort = null;
-								badTemp = null;
+								badProt = null;
 							}
 							
 							if(t < cnt3)
@@ -3082,7 +3078,7 @@ namespace PRParser
 								break;
 							}
 
-							if(badPort != null && pv.ToUpper() == badPort.ToUpper() && gProt.ToUpper() == badTemp.ToUpper() )
+							if(badPort != null && pv.ToUpper() == badPort.ToUpper() && gProt.ToUpper() == badProt.ToUpper() )
 							{
 								// A PID cell with the same digits as a port criterion is not
 								// coloured.
@@ -3655,27 +3651,27 @@ namespace PRParser
 				CurrencyManager cm = (CurrencyManager)this.BindingContext[dataGrid1.DataSource];
 				int cnt = cm.Count;
 				int protInst, procInst=0, userInst=0, ipInst, timeInst;
-				Array item = Array.CreateInstance(typeof(string), cnt,  4);
-				Array item2 = Array.CreateInstance(typeof(string), cnt, 3);
-				Array item3 = Array.CreateInstance(typeof(string), cnt, 3);
-				Array item4 = Array.CreateInstance(typeof(string), cnt, 4);
-				Array item5 = Array.CreateInstance(typeof(string), cnt, 3);
+				Array portItem = Array.CreateInstance(typeof(string), cnt,  4);
+				Array procItem = Array.CreateInstance(typeof(string), cnt, 3);
+				Array userItem = Array.CreateInstance(typeof(string), cnt, 3);
+				Array ipItem = Array.CreateInstance(typeof(string), cnt, 4);
+				Array timeItem = Array.CreateInstance(typeof(string), cnt, 3);
 				Array svcItem = Array.CreateInstance(typeof(string), 2500, 3);
 				Array ieItem = Array.CreateInstance(typeof(string), 2500, 5);
 
 
-				item.Initialize();
-				item2.Initialize();
-				item3.Initialize();
-				item4.Initialize();
-				item5.Initialize();
+				portItem.Initialize();
+				procItem.Initialize();
+				userItem.Initialize();
+				ipItem.Initialize();
+				timeItem.Initialize();
 
 				ProgressPanel.Maximum = 100;
 				ProgressPanel.Value = 5;
 				statusBar1.Invalidate();
 				Application.DoEvents();
 
-				protInst = CalcRankPorts(item, cnt);
+				protInst = CalcRankPorts(portItem, cnt);
 				if (ProgressPanel.Value < ProgressPanel.Maximum - 10)
 				{
 					ProgressPanel.Value = ProgressPanel.Value + 10;
@@ -3685,7 +3681,7 @@ namespace PRParser
 
 				if (data.Columns.Count > 11)
 				{
-					procInst = CalcRankProcs(item2, cnt);
+					procInst = CalcRankProcs(procItem, cnt);
 				}
 				if (ProgressPanel.Value < ProgressPanel.Maximum - 10)
 				{
@@ -3696,7 +3692,7 @@ namespace PRParser
 
 				if (data.Columns.Count > 11)
 				{
-					userInst = CalcRankUser(item3, cnt);
+					userInst = CalcRankUser(userItem, cnt);
 				}
 				if (ProgressPanel.Value < ProgressPanel.Maximum - 10)
 				{
@@ -3705,7 +3701,7 @@ namespace PRParser
 					Application.DoEvents();
 				}
 
-				ipInst = CalcRankRemoteIP(item4, cnt);
+				ipInst = CalcRankRemoteIP(ipItem, cnt);
 				if (ProgressPanel.Value < ProgressPanel.Maximum - 10)
 				{
 					ProgressPanel.Value = ProgressPanel.Value + 10;
@@ -3713,7 +3709,7 @@ namespace PRParser
 					Application.DoEvents();
 				}
 
-				timeInst = CalcRankTime(item5, cnt);
+				timeInst = CalcRankTime(timeItem, cnt);
 				if (ProgressPanel.Value < ProgressPanel.Maximum - 10)
 				{
 					ProgressPanel.Value = ProgressPanel.Value + 10;
@@ -3773,7 +3769,7 @@ namespace PRParser
 					justFileName = null;
 				}
 
-				experts.intializearray(item,  protInst, item2,  procInst, item3,  userInst,  item4,  ipInst,item5,  timeInst,svcItem, ieItem, justFileName);
+				experts.intializearray(portItem,  protInst, procItem,  procInst, userItem,  userInst,  ipItem,  ipInst,timeItem,  timeInst,svcItem, ieItem, justFileName);
 				menuLockDown();
 				this.Cursor = Cursors.Default;
 				Application.DoEvents();
@@ -4325,9 +4321,7 @@ try
 		{
 			try
 			{
-				int tmp = int.Parse(numb);
-	
-				return ((float)tmp);
+				return int.Parse(numb);
 
 			}
 			catch (Exception)
@@ -4650,8 +4644,8 @@ try
 				Application.DoEvents();
 
 				// count number of unique mappings
-				int maxx;
-				for( maxx=0; ieData.GetValue(maxx,0) != null;maxx++)
+				int uniqueCount;
+				for( uniqueCount=0; ieData.GetValue(uniqueCount,0) != null;uniqueCount++)
 				{
 				}
 
@@ -4662,7 +4656,7 @@ try
 				}
 
 				// count the occurances of each site
-				for(exIndex=0;exIndex < maxx;exIndex++)
+				for(exIndex=0;exIndex < uniqueCount;exIndex++)
 				{
 					int number=0;
 					for(rIndex=0; rIndex<j;rIndex++)
@@ -4680,7 +4674,7 @@ try
 				Application.DoEvents();
 
 				// count number of users for each domain
-				for(exIndex=0;exIndex < maxx;exIndex++)
+				for(exIndex=0;exIndex < uniqueCount;exIndex++)
 				{
 					int number=0;
 					for(rIndex=0; rIndex<j; rIndex++)
@@ -4695,8 +4689,8 @@ try
 					tmpValue = Convert.ToDecimal(ieData.GetValue(exIndex, 2));
 					// This is each site's share of the user's IE connections, truncated to one
 					// decimal. For example, 1 of 3 gives "33.3%".
-					tmpValue2 = tmpValue / (decimal)number;
-					tmpValue2 = tmpValue2 * (decimal)100;
+					tmpValue2 = tmpValue / number;
+					tmpValue2 = tmpValue2 * 100;
 					if(tmpValue2.ToString().IndexOf(".",0) != -1)
 					{
 						percent = tmpValue2.ToString().Substring( 0, tmpValue2.ToString().IndexOf(".",0)+2);
