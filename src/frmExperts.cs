@@ -25,10 +25,10 @@ namespace PRParser
 		private System.Array enumSvchost;
 		private System.Array enumIE;
 		private int rankLines;
-		private int rankLines2;
-		private int rankLines3;
-		private int rankLines4;
-		private int rankLines5;
+		private int rankLinesProcess;
+		private int rankLinesUser;
+		private int rankLinesRemoteIP;
+		private int rankLinesTime;
 		private string workingFile;
 
 		//
@@ -179,11 +179,11 @@ namespace PRParser
 		//
 		// Method to initialize the array data
 		//
-		public void intializearray(System.Array test, int rc, 
-			System.Array ProcStuff, int rc2, 
-			System.Array UserStuff, int rc3, 
-			System.Array RemoteIPStuff, int rc4, 
-			System.Array TimeStuff, int rc5, 
+		public void intializearray(System.Array PortStuff, int portLines, 
+			System.Array ProcStuff, int procLines, 
+			System.Array UserStuff, int userLines, 
+			System.Array RemoteIPStuff, int remoteIPLines, 
+			System.Array TimeStuff, int timeLines, 
 			System.Array rawData,
 			System.Array ieData,
 			string portsFileName)
@@ -193,22 +193,22 @@ namespace PRParser
 			// rankDataRemoteIP column 3 and enumIE column 4, so the caller's arrays change too.
 			// This method must run before the form loads, because the Load handler reads every
 			// field set here.
-			rankData = test;
-			rankLines = rc;
+			rankData = PortStuff;
+			rankLines = portLines;
 
 			rankDataProcess = ProcStuff;
-			rankLines2 = rc2;
+			rankLinesProcess = procLines;
 
 			rankDataUser = UserStuff;
-			rankLines3 = rc3;
+			rankLinesUser = userLines;
 
 			// Remote address rows hold the address in column 0, the count in 1, the percentage in
 			// 2, and the resolved name in 3 (null until resolved).
 			rankDataRemoteIP = RemoteIPStuff;
-			rankLines4 = rc4;
+			rankLinesRemoteIP = remoteIPLines;
 
 			rankDataTime = TimeStuff;
-			rankLines5 = rc5;
+			rankLinesTime = timeLines;
 
 			// enumIE rows hold the user in column 0, the remote address in 1, times logged in 2,
 			// the percentage in 3, and the resolved name in 4 (null until resolved). enumSvchost
@@ -1176,7 +1176,7 @@ namespace PRParser
 				// Process Usage
 				//
 				Application.DoEvents();
-				for (int a = 0; a < rankLines2; a++)
+				for (int a = 0; a < rankLinesProcess; a++)
 				{
 					item1 = new ListViewItem(rankDataProcess.GetValue(a,0).ToString().ToUpper());
 					item1.SubItems.Add(rankDataProcess.GetValue(a, 1).ToString());
@@ -1190,7 +1190,7 @@ namespace PRParser
 				// User Context Usage
 				//
 				Application.DoEvents();
-				for (int a = 0; a < rankLines3; a++)
+				for (int a = 0; a < rankLinesUser; a++)
 				{
 					item1 = new ListViewItem(rankDataUser.GetValue(a, 0).ToString().ToUpper());
 					item1.SubItems.Add(rankDataUser.GetValue(a, 1).ToString());
@@ -1202,7 +1202,7 @@ namespace PRParser
 				// Remote IP Address Usage
 				//
 				Application.DoEvents();
-				for (int a = 0; a < rankLines4; a++)
+				for (int a = 0; a < rankLinesRemoteIP; a++)
 				{
 					item1 = new ListViewItem(rankDataRemoteIP.GetValue(a,0).ToString().ToUpper());
 					// An empty FQDN cell gives each row four subitems. The resolve handlers write
@@ -1219,7 +1219,7 @@ namespace PRParser
 				// Time Usage
 				//
 				Application.DoEvents();
-				for (int a = 0; a < rankLines5; a++)
+				for (int a = 0; a < rankLinesTime; a++)
 				{
 					item1 = new ListViewItem(rankDataTime.GetValue(a, 0).ToString().ToUpper());
 					item1.SubItems.Add(rankDataTime.GetValue(a, 1).ToString());
@@ -1770,7 +1770,7 @@ namespace PRParser
 					NewFileStreamWriter.WriteLine("Process Usage");
 					NewFileStreamWriter.WriteLine("");
 					NewFileStreamWriter.WriteLine("Process,Times Logged,Percentage of Total");
-					for (int a = 0; a < rankLines2; a++)
+					for (int a = 0; a < rankLinesProcess; a++)
 					{
 						Application.DoEvents();
 						NewFileStreamWriter.WriteLine(rankDataProcess.GetValue(a,0).ToString().ToUpper() + "," + 
@@ -1786,7 +1786,7 @@ namespace PRParser
 					NewFileStreamWriter.WriteLine("User Context Usage");
 					NewFileStreamWriter.WriteLine("");
 					NewFileStreamWriter.WriteLine("User Name,Times Logged,Percentage of Total");
-					for (int a = 0; a < rankLines3; a++)
+					for (int a = 0; a < rankLinesUser; a++)
 					{
 						NewFileStreamWriter.WriteLine(rankDataUser.GetValue(a,0).ToString().ToUpper() + "," + 
 							rankDataUser.GetValue(a,1).ToString() + "," + 
@@ -1801,7 +1801,7 @@ namespace PRParser
 					NewFileStreamWriter.WriteLine("Remote IP Address Usage");
 					NewFileStreamWriter.WriteLine("");
 					NewFileStreamWriter.WriteLine("IP Address,Resolved Name,Times Logged,Percentage of Total");
-					for (int a = 0; a < rankLines4; a++)
+					for (int a = 0; a < rankLinesRemoteIP; a++)
 					{
 						Application.DoEvents();
 						// resolved name is null
@@ -1831,7 +1831,7 @@ namespace PRParser
 					NewFileStreamWriter.WriteLine("Port Usage by Hour");
 					NewFileStreamWriter.WriteLine("");
 					NewFileStreamWriter.WriteLine("Hour of Day,Entries During Hour,Percentage of Total");
-					for (int a = 0; a < rankLines5; a++)
+					for (int a = 0; a < rankLinesTime; a++)
 					{
 						Application.DoEvents();
 						NewFileStreamWriter.WriteLine(rankDataTime.GetValue(a, 0).ToString().ToUpper() + "," +
