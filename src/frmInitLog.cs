@@ -235,7 +235,7 @@ namespace PRParser
                 int i;
                 int j;
                 int k;
-                int m;
+                int lastSlash;
                 int intFindIndex;
                 int intMatchIndex;
                 int intEndIndex;
@@ -244,22 +244,20 @@ namespace PRParser
                 string txt;
                 string strModule;
                 string search;
-                string filename;
+                string loggedPath;
                 string tmpMod;
-                string strIP;
-                string mods;
-                string search2;
-                string search3;
+                string expectedPath;
+                string protocol;
+                string moduleName;
+                string account;
                 intFindIndex = 0;
                 j = 0;
                 txt = txtData.Text;
                 int intLoadedModules = 0;
-                // goodMods is read until its first null entry; 50000 is only an upper bound on the
-                // number of entries.
-                for (intLoadedModules = 0; intLoadedModules < 50000; intLoadedModules++)
+                // goodMods is read until its first null entry or its end.
+                for (intLoadedModules = 0; intLoadedModules < frmMain.goodMods.Length; intLoadedModules++)
                 {
                     Application.DoEvents();
-                    strModule = frmMain.goodMods[intLoadedModules];
                     tmpMod = frmMain.goodMods[intLoadedModules];
 
                     if (tmpMod == null)
@@ -303,11 +301,11 @@ namespace PRParser
                     }
 
                     // Strip path off of module name
-                    m = strModule.LastIndexOf("\\");
+                    lastSlash = strModule.LastIndexOf("\\");
 
-                    if (m != -1)
+                    if (lastSlash != -1)
                     {
-                        search2 = strModule.Substring(m + 1);
+                        moduleName = strModule.Substring(lastSlash + 1);
 
                         // Search for module name
                         intFindIndex = 0;
@@ -320,12 +318,12 @@ namespace PRParser
                             // "NTDLL.DLL" matches "\NTDLL.DLL" but not "XNTDLL.DLL". The search
                             // restarts at intFindIndex, which moves past each hit, so the loop
                             // ends when IndexOf returns -1.
-                            intMatchIndex = txt.ToUpper().IndexOf("\\" + search2.ToUpper(), intFindIndex);
+                            intMatchIndex = txt.ToUpper().IndexOf("\\" + moduleName.ToUpper(), intFindIndex);
 
                             if (intMatchIndex != -1)
                             {
                                 // Incremental start index
-                                intFindIndex = intMatchIndex + search2.Length + 1;
+                                intFindIndex = intMatchIndex + moduleName.Length + 1;
                                 k = intMatchIndex;
 
                                 // Look for beginning of path and load directory, on this line
@@ -354,14 +352,14 @@ namespace PRParser
                                 // Starts one character before the colon to include the drive
                                 // letter and runs up to " (" or the end of the line. For
                                 // "C:\X\A.DLL (" with k at the colon, this takes "C:\X\A.DLL".
-                                filename = txt.Substring(k - 1, intEndIndex - k + 1).ToUpper();
+                                loggedPath = txt.Substring(k - 1, intEndIndex - k + 1).ToUpper();
 
                                 // See if we find legit pathname in load directory string
-                                strIP = strModule.ToUpper();
+                                expectedPath = strModule.ToUpper();
                                 // A module counts as loaded from the right place only when its
                                 // fully expanded expected path appears inside the logged path, so
                                 // a different folder or drive gives -1.
-                                intFilenameIndex = filename.IndexOf(strIP);
+                                intFilenameIndex = loggedPath.IndexOf(expectedPath);
 
                                 if (intFilenameIndex == -1)
                                 {
@@ -369,9 +367,9 @@ namespace PRParser
                                     txtData.Select(k - 1, intEndIndex - k + 1);
                                     txtData.SelectionColor = Color.Red;
 
-                                    if (rtbWarnings.Text.IndexOf("Warning: " + search2 + " was loaded from the wrong directory\n", 0) == -1)
+                                    if (rtbWarnings.Text.IndexOf("Warning: " + moduleName + " was loaded from the wrong directory\n", 0) == -1)
                                     {
-                                        rtbWarnings.Text = rtbWarnings.Text + "Warning: " + search2 + " was loaded from the wrong directory\n";
+                                        rtbWarnings.Text = rtbWarnings.Text + "Warning: " + moduleName + " was loaded from the wrong directory\n";
                                     }
 
                                     Application.DoEvents();
@@ -447,7 +445,7 @@ namespace PRParser
                     Application.DoEvents();
                     strModule = frmMain.badPorts.GetValue(intLoadedModules, 0).ToString();
 
-                    mods = frmMain.badPorts.GetValue(intLoadedModules, 2).ToString();
+                    protocol = frmMain.badPorts.GetValue(intLoadedModules, 2).ToString();
 
                     if (strModule == null)
                     {
@@ -461,7 +459,7 @@ namespace PRParser
                     {
                         // Looks for "<protocol> <port> ", with a trailing space so that port 80
                         // does not also match 8080. Both sides are upper-cased.
-                        intFilenameIndex = txt.ToUpper().IndexOf(mods.ToUpper() + " " + strModule.ToUpper() + " ", intFindIndex);
+                        intFilenameIndex = txt.ToUpper().IndexOf(protocol.ToUpper() + " " + strModule.ToUpper() + " ", intFindIndex);
 
                         if (intFilenameIndex != -1)
                         {
@@ -474,9 +472,9 @@ namespace PRParser
                             txtData.Select(intFilenameIndex, strModule.Length + 4);
                             txtData.SelectionColor = Color.Red;
 
-                            if (rtbWarnings.Text.IndexOf("Warning: " + mods + " Port " + strModule + " was bound on the local system\n", 0) == -1)
+                            if (rtbWarnings.Text.IndexOf("Warning: " + protocol + " Port " + strModule + " was bound on the local system\n", 0) == -1)
                             {
-                                rtbWarnings.Text = rtbWarnings.Text + "Warning: " + mods + " Port " + strModule + " was bound on the local system\n";
+                                rtbWarnings.Text = rtbWarnings.Text + "Warning: " + protocol + " Port " + strModule + " was bound on the local system\n";
                             }
                         }
 
@@ -504,19 +502,19 @@ namespace PRParser
 
                             j = search.IndexOf("TCP");
 
-                            if (j == -1 || mods.ToUpper() == "UDP")
+                            if (j == -1 || protocol.ToUpper() == "UDP")
                             {
                                 j = search.IndexOf("UDP");
                                 // A UDP entry is looked for whether or not "TCP" is in the window
                                 // too.
-                                if (j != -1 && mods.ToUpper() == "UDP")
+                                if (j != -1 && protocol.ToUpper() == "UDP")
                                 {
                                     found = true;
                                 }
                             }
                             else
                             {
-                                if (mods.ToUpper() == "TCP")
+                                if (protocol.ToUpper() == "TCP")
                                 {
                                     found = true;
                                 }
@@ -529,9 +527,9 @@ namespace PRParser
                                 txtData.Select(intFilenameIndex + 1, strModule.Length);
                                 txtData.SelectionColor = Color.Red;
 
-                                if (rtbWarnings.Text.IndexOf("Warning: " + mods + " Port " + strModule + " was communicating with this system\n", 0) == -1)
+                                if (rtbWarnings.Text.IndexOf("Warning: " + protocol + " Port " + strModule + " was communicating with this system\n", 0) == -1)
                                 {
-                                    rtbWarnings.Text = rtbWarnings.Text + "Warning: " + mods + " Port " + strModule + " was communicating with this system\n";
+                                    rtbWarnings.Text = rtbWarnings.Text + "Warning: " + protocol + " Port " + strModule + " was communicating with this system\n";
                                 }
 
                                 // found is shared across iterations, so it is reset here after
@@ -612,24 +610,24 @@ namespace PRParser
                     }
 
                     // Remove angle brackets
-                    search3 = strModule.TrimStart(new[] { '<' });
+                    account = strModule.TrimStart(new[] { '<' });
                     // Strips surrounding angle brackets so "<name>" searches for "name". The
                     // advance and the highlight use the name's length.
-                    mods = search3.TrimEnd(new[] { '>' });
+                    account = account.TrimEnd(new[] { '>' });
 
                     intFindIndex = 0;
                     intFilenameIndex = 0;
 
                     while (intFilenameIndex != -1)
                     {
-                        intFilenameIndex = txt.ToUpper().IndexOf(mods.ToUpper(), intFindIndex);
+                        intFilenameIndex = txt.ToUpper().IndexOf(account.ToUpper(), intFindIndex);
 
                         if (intFilenameIndex != -1)
                         {
                             // Incremental start index
-                            intFindIndex = intFilenameIndex + mods.Length;
+                            intFindIndex = intFilenameIndex + account.Length;
                             txtData.Focus();
-                            txtData.Select(intFilenameIndex, mods.Length);
+                            txtData.Select(intFilenameIndex, account.Length);
                             txtData.SelectionColor = Color.Red;
 
                             if (rtbWarnings.Text.IndexOf("Warning: an \"interesting\" user account was used: " + strModule + "\n", 0) == -1)
