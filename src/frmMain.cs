@@ -1434,14 +1434,13 @@ namespace PRParser
 							detailForm.osver = osver;
 							detailForm.ShowDialog();
 
-							break;
+							return;
 						}
 					}
 				}
 
-				// No block matched: the cursor is still the wait cursor set above
-				if (this.Cursor == Cursors.WaitCursor)
-					throw new Exception("no details");
+				// No block matched
+				throw new Exception("no details");
 			}
 			catch (Exception exception)
 			{
